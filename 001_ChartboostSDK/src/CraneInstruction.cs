@@ -55,6 +55,12 @@ public class CraneInstruction: MonoBehaviour {
 				StartCoroutine (EnableHand (true, 0.5f, Pos2));
 			}
 		}
+		if (helpCount == 2 && CranePhysics.Instance.Hydrolics.transform.localEulerAngles.x > 5f) 
+		{
+			StartCoroutine (EnableHand (true, 0.5f, Pos3));
+			Controls [0].GetComponent<BoxCollider> ().enabled = true;
+			helpCount = 3;
+		}
 		if (helpCount == 3) 
 		{
 			TempRotation = CraneObjectParent.transform.position;

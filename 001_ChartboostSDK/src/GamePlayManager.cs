@@ -568,6 +568,7 @@ public class GamePlayManager : MonoBehaviour
                 }
             case eGAME_STATE.ExitPopUp:
                 {
+                    CancelInvoke("makedelaypause");
                     if (_str == "Exit")
                     {
                         if (InPlayArea)
@@ -992,7 +993,8 @@ public class GamePlayManager : MonoBehaviour
         {
             GlobalVariables.iNextLevelToUnlock = GlobalVariables.iTotalLevels;
         }
-        PlayerPrefs.SetInt("TotalLevelsToUnlock", GlobalVariables.iNextLevelToUnlock);
+        if (PlayerPrefs.GetInt("TotalLevelsToUnlock") < GlobalVariables.iNextLevelToUnlock)
+            PlayerPrefs.SetInt("TotalLevelsToUnlock", GlobalVariables.iNextLevelToUnlock);
         EnabledLevelCompletePopUp();
         Invoke("lcadd", gameConfigs.LcAdDelay);
     }

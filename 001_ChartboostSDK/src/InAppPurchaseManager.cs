@@ -11,6 +11,7 @@ public class InAppPurchaseManager : MonoBehaviour
     public static string[] allSkus = new string[] { "com.timuzsolutions.traintransportsimulator.1000", "com.timuzsolutions.traintransportsimulator.5000", "com.timuzsolutions.traintransportsimulator.10000", "com.timuzsolutions.traintransportsimulator.20000", "com.timuzsolutions.traintransportsimulator.50000", "com.timuzsolutions.traintransportsimulator.unlockalllevels", "com.timuzsolutions.traintransportsimulator.unlockalltrain", "com.timuzsolutions.traintransportsimulator.unlockalllevels", "com.timuzsolutions.traintransportsimulator.unlockalltrains", "com.timuzsolutions.trainsimulator2016.unlockalllevelstrains" , "com.integer.themissionsniper.unlockalllevelsofshagrocks"}; 
 
     public static List<string> prices = new List<string>();
+    public static string noAdsSku = "com.timuzsolutions.trainsimulator2016.noads";
 
     void Start()
     {
@@ -62,7 +63,7 @@ public class InAppPurchaseManager : MonoBehaviour
     {
         Debug.Log("IAP purchased Item=" + purchase.productId);
 
-        if (purchase.productId == "com.timuzsolutions.trainsimulator2016.noads")
+        if (purchase.productId == noAdsSku)
         {
             AdManger_Int.myScript.InApp1_Succes();
           

@@ -44,6 +44,7 @@ public class LoadingPage : MonoBehaviour {
 	void Start () {
 		ChangeScene = false;
 		timerVal = 0;
+		Fact_text.text = Facts[FactNum++ % Facts.Length];
 		// Loading begins only after two seconds, so this page stays up at least that long.
 		Invoke ("LoadNextScene", 2.0f);		
 		// The bar stays empty through the delay, because _async remains null until loading starts.

@@ -285,8 +285,8 @@ public class MenuPageHandler : MonoBehaviour
 			else if ( _btnName == "Exit")
 			{
 				Debug.Log("exit Clicked");
+				OnExitClick();
 			}
-			OnExitClick();
 			break;
 		}
 	}

@@ -1,0 +1,36 @@
+// Test helper: boots the game through its start and brings a level scene to the phase a test needs.
+using UnityEngine;
+
+public static class LevelPlay
+{
+	// Boots, picks level n as the level selection does, and returns on the level scene's first frame.
+	public static void Start(int n)
+	{
+		Program.Boot();
+		Host.Run(1f);
+		GlobalVariables.iCurrentLevel = n;
+		LevelSelectionHandler.PlayingTheme = "Game_Level" + n;
+		GlobalVariables.sSceneToBeLoaded = LevelSelectionHandler.PlayingTheme;
+		Application.LoadLevel("LoadingScene");
+		for (int i = 0; i < 600 && Application.loadedLevelName != LevelSelectionHandler.PlayingTheme; i++)
+			Host.Step();
+	}
+
+	// From a level's first frame: waits out the intro flight, turns the crane left until its goods are lowered
+	// into the wagon, and returns once driving has begun.
+	public static void ToDriving()
+	{
+		Host.Run(7f);
+		Host.Keys.Add(KeyCode.LeftArrow);
+		for (int i = 0; i < 120 && GlobalVariables.mGameState != eGAME_STATE.GamePlay; i++)
+			Host.Step();
+		Host.Keys.Remove(KeyCode.LeftArrow);
+	}
+
+	// Both: level n, driving.
+	public static void Drive(int n)
+	{
+		Start(n);
+		ToDriving();
+	}
+}
