@@ -48,9 +48,14 @@ public static partial class LevelScenes
 		Set(gm, "_cColorForWaringText", Color.red);
 
 		// the tutorial panels, named after the instruction each explains
-		GameObject ins = Panel("Instructions", null, true);
+		GameObject ins = Panel("Instructions");
 		ins.AddComponent<InstructionHandler>();
-		foreach (string s in new[] { "CameraButton", "TimeForLevels", "SpeedLimit", "Speed", "XpPoints", "Accelration", "Break", "Horn", "ChangeDirection", "Signals" })
+		Picture("CameraButton", ins);
+		Picture("Accelration", ins);
+		foreach (string s in new[] { "TimeForLevels", "Speed", "XpPoints" })
+			Press("InsOkButton", Picture(s, ins).gameObject);
+		// also shown by the triggers, which pause the game until InsOkButton or Halt
+		foreach (string s in new[] { "SpeedLimit", "Break", "Horn", "ChangeDirection", "Signals" })
 			Buttons(Picture(s, ins).gameObject, "InsOkButton", "Halt");
 
 		// the trains the player may have picked, on rails: no gravity
@@ -112,7 +117,7 @@ public static partial class LevelScenes
 			float z = 500f + 400f * k;
 			Trigger(k % 2 == 0 ? eTRIGGER_STATE.LeftTrainStationTrigger : eTRIGGER_STATE.RightTrainStationTrigger, z - 20f);
 			stopTriggers[k] = Trigger(eTRIGGER_STATE.StationStop, z + 30f, 60f).GetComponent<Collider>();
-			blockers[k] = Box("RoadBlocker", z + 62f, 2f, false);
+			blockers[k] = Box("RoadBlocker" + (k + 1), z + 62f, 2f, false);
 			blockers[k].tag = "Obstacle";
 			if (k < stops - 1)
 			{

@@ -46,7 +46,7 @@ public static partial class LevelScenes
 		physics.Hydrolics = arm;
 		physics.Colliders = new GameObject[0];
 		physics.CamPoints = new Transform[4];
-		Vector3[] path = { new Vector3(20f, 25f, 800f), new Vector3(-20f, 20f, 800f), new Vector3(-35f, 15f, 840f), new Vector3(-27f, 11f, 870f) };
+		Vector3[] path = { new Vector3(20f, 25f, 800f), new Vector3(-20f, 20f, 800f), new Vector3(-35f, 15f, 840f), new Vector3(-17f, 11f, 870f) };
 		for (int i = 0; i < path.Length; i++)
 		{
 			physics.CamPoints[i] = Go("CamPoint" + (i + 1)).transform;
@@ -108,10 +108,10 @@ public static partial class LevelScenes
 		cam.transform.position = path[0];
 		cam.GetComponent<CameraSmoothFollowWithRotation>().enabled = false;
 
-		// level 1: the crane tutorial, a hand over each control in turn
+		// level 1: the crane tutorial, a hand over each control in turn; it goes with the crane controls
 		if (n == 1)
 		{
-			GameObject help = Panel("CraneInstruction");
+			GameObject help = Panel("CraneInstruction", controls);
 			CraneInstruction ins = help.AddComponent<CraneInstruction>();
 			ins.Instructions = help.GetComponent<Canvas>();
 			ins.Cranins = Go("Cranins", help);

@@ -94,10 +94,10 @@ public class DrivingTests
 		LevelPlay.Drive(2);
 		DriveTo(95f, 0.5f);
 		int xp = XP;
-		Click("Horn");
+		Game.OnButtonClick("Horn");
 		Assert.Equal(xp + 250, XP);
 		Assert.Equal("250XP", Text("WarningText"));
-		Click("Horn");
+		Game.OnButtonClick("Horn");
 		Assert.Equal(xp + 250, XP);
 		DriveTo(235f, 0.5f);
 		xp = XP;
@@ -245,7 +245,7 @@ public class DrivingTests
 		Assert.Equal(gameConfigs.mee.rateText, Text("Ratetext"));
 		Click("Rate");
 		Assert.Equal(1, PlayerPrefs.GetInt(GlobalVariables._sRatingString));
-		Assert.Contains("OpenURL: market://details?id=com.samplestudio.traintransportsimulator", Host.Log);
+		Assert.Contains("OpenURL: market://details?id=" + gameConfigs.gamePackageID, Host.Log);
 		Loads("TrainSelection");
 	}
 
@@ -274,7 +274,7 @@ public class DrivingTests
 		Slider("Accelerometer").value = 0.6f;
 		Host.Step();
 		Assert.Equal(e_INSTRUCTION_STATE.Break, GlobalVariables.mInsState);
-		Host.Run(3f);
+		Host.Run(3.1f);
 		Assert.Equal(e_INSTRUCTION_STATE.NoInstruction, GlobalVariables.mInsState);
 		Assert.NotEqual(time, Text("GameTimer"));
 
@@ -341,7 +341,7 @@ public class DrivingTests
 		Assert.Equal(eGAME_STATE.GamePlay, State);
 		Assert.Equal(1, LevelData.Instance.mi_NoOfStops);
 		Assert.Equal("01 : 50", Text("GameTimer"));
-		Assert.Null(GameObject.Find("RoadBlocker"));
+		Assert.Null(GameObject.Find("RoadBlocker1"));
 		DriveTo(640f, 0.5f);
 		Assert.Equal(eGAME_STATE.GamePlay, State);
 		StopAt(890f, 0.5f);

@@ -3,10 +3,22 @@ using UnityEngine;
 
 public static class LevelPlay
 {
+	// Boots a fresh game: the stand-ins' events and state outlive Host.Reset, and so do the game's statics.
+	public static void Boot()
+	{
+		GoogleIAB.resetForTest();
+		Prime31.PlayGameServices.resetForTest();
+		Parse.ParseObject.clearStoreForTest();
+		FB.logInForTest(false);
+		GlobalVariables.i_CurrentTrainSelected = 0;
+		GlobalVariables.sSceneToBeLoaded = string.Empty;
+		Program.Boot();
+	}
+
 	// Boots, picks level n as the level selection does, and returns on the level scene's first frame.
 	public static void Start(int n)
 	{
-		Program.Boot();
+		Boot();
 		Host.Run(1f);
 		GlobalVariables.iCurrentLevel = n;
 		LevelSelectionHandler.PlayingTheme = "Game_Level" + n;

@@ -12,19 +12,10 @@ public class MenuTests
 {
 	const string Jar = "Android: " + gameConfigs.jarClass + ".";
 
-	static void Boot()
-	{
-		GoogleIAB.resetForTest();
-		PlayGameServices.resetForTest();
-		ParseObject.clearStoreForTest();
-		FB.logInForTest(false);
-		Program.Boot();
-	}
-
 	// the menu after its intro: clicks work
 	static MenuPageHandler Menu()
 	{
-		Boot();
+		LevelPlay.Boot();
 		Host.Run(0.7f);
 		return MenuPageHandler.Instance;
 	}
@@ -46,7 +37,7 @@ public class MenuTests
 	[Fact]
 	public void Start_LoadsConfig_PlaysIntro_AsksPopUpAd_ShowsStates_TakesClicksAfterIntro()
 	{
-		Boot();
+		LevelPlay.Boot();
 		Assert.Equal("MenuScene", Application.loadedLevelName);
 		Assert.Equal("Enjoying the ride? Please rate the game.", gameConfigs.mee.rateText);
 		Assert.NotNull(GameObject.Find("Title").GetComponent<iTween>());
@@ -202,7 +193,7 @@ public class MenuTests
 	[Fact]
 	public void Billing_InventoryAfter5s_StoresEachPrice_AFailedPurchaseAsksAgain()
 	{
-		Boot();
+		LevelPlay.Boot();
 		Assert.True(Logged("GoogleIAB.init"));
 		Host.Run(4.9f);
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("GoogleIAB.queryInventory"));
@@ -243,7 +234,7 @@ public class MenuTests
 	[Fact]
 	public void Achievements_FollowUnlockedLevelsAndStars_CollectedCountIsSaved()
 	{
-		Boot();
+		LevelPlay.Boot();
 		Assert.Equal(18, PlayerPrefsX.GetIntArray("objCollectedCount").Length);
 		PlayerPrefs.SetInt(GlobalVariables.sTotalUnlockedLevels, 5);
 		PlayerPrefs.SetInt(GlobalVariables.sTotalStarsGained, 18);
@@ -254,7 +245,7 @@ public class MenuTests
 	[Fact]
 	public void AllTrainsAchievement_OnlyWhenEveryTrainIsUnlocked()
 	{
-		Boot();
+		LevelPlay.Boot();
 		PlayerPrefs.SetInt(GlobalVariables.sTotalTrainsUnlocked, GlobalVariables.iTotalTrainsAvalaiable - 1);
 		AchievementsHandler.Instance.CheckForAchievements(eACHIEVEMENTSTAG.Unlock_AllTrains);
 		Assert.Empty(Unlocked());
@@ -294,7 +285,7 @@ public class MenuTests
 	[Fact]
 	public void AndroidMessages_PromoCode_Referrer_Email_Rate()
 	{
-		Boot();
+		LevelPlay.Boot();
 		GameObject gc = GameObject.Find("GameConfigs2015");
 		gc.SendMessage("onPromoCode", "yes");
 		Assert.Equal(275, Coins);
@@ -312,7 +303,7 @@ public class MenuTests
 	[Fact]
 	public void PromoCode_WorksOnce_UsedAgainOrInvalidAddsNothing()
 	{
-		Boot();
+		LevelPlay.Boot();
 		GameObject gc = GameObject.Find("GameConfigs2015");
 		gc.SendMessage("onPromoCode", "yes");
 		gc.SendMessage("onPromoCode", "yes");
@@ -326,7 +317,7 @@ public class MenuTests
 	[Fact]
 	public void MoreGamesFromTheConfig_NewGameOffer_Analytics()
 	{
-		Boot();
+		LevelPlay.Boot();
 		Host.Step();
 		Assert.Equal(new[] { "market://details?id=com.example.moregame" }, GameConfigs2015.allMoregamesLinkData);
 		Assert.True(GameConfigs2015.MoreGameImages.ContainsKey("data/images/moregame.jpg"));
@@ -350,7 +341,7 @@ public class MenuTests
 	[Fact]
 	public void ExitPageImage_LoadsTheConfigImage_OpensItsLinks_ShowsAndHides()
 	{
-		Boot();
+		LevelPlay.Boot();
 		Host.Step();
 		ExitPageImage page = ExitPageImage.obj;
 		Assert.Equal(1, page.img.overrideSprite.texture.width);
@@ -373,7 +364,7 @@ public class MenuTests
 	[Fact]
 	public void Chartboost_CachesOnStart_ShowsOnRequest_OnlyWithAChartboostObject()
 	{
-		Boot();
+		LevelPlay.Boot();
 		Assert.True(Logged("Chartboost.cacheInterstitial(Default)"));
 		Host.Log.Clear();
 		ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.ShowFullScreenAds);
@@ -388,7 +379,7 @@ public class MenuTests
 	[Fact]
 	public void Sounds_PlayWhileOn_SoundOffStopsAndSilencesThem()
 	{
-		Boot();
+		LevelPlay.Boot();
 		SoundController sound = SoundController.Instance;
 		sound.TrainFastSound();
 		Assert.True(sound._TrainFast.isPlaying);

@@ -7,14 +7,9 @@ using Xunit;
 
 public class SelectionTests
 {
-	// The game's statics and the stand-ins' state outlive Host.Reset.
 	static void Boot()
 	{
-		GoogleIAB.resetForTest();
-		FB.logInForTest(false);
-		GlobalVariables.i_CurrentTrainSelected = 0;
-		GlobalVariables.sSceneToBeLoaded = string.Empty;
-		Program.Boot();
+		LevelPlay.Boot();
 		Host.Run(1);
 	}
 

@@ -8,8 +8,8 @@ using UnityEngine.UI;
 public class CameraSmoothFollowWithRotation : MonoBehaviour {
 
 	public static CameraSmoothFollowWithRotation Instance;
-	// set while the view shows the goods, so they stay shown after the train has started
-	[HideInInspector] public bool DisableMesh;
+	// an inspector value: set, the goods stay shown after the train has started (Goods hides them otherwise)
+	public bool DisableMesh;
 	public float damping = 3f;
 	Transform target, staticPoint;
 	// where the camera is and what it looks at, in the target's space
@@ -22,7 +22,6 @@ public class CameraSmoothFollowWithRotation : MonoBehaviour {
 	public void SetTargetForCameraToFollow () {
 		target = GamePlayManager.Instance._CurrentTrainObject.transform;
 		staticPoint = null;
-		DisableMesh = false;
 		look = Vector3.zero;
 		switch (GlobalVariables.mCameraMode)
 		{
@@ -45,7 +44,6 @@ public class CameraSmoothFollowWithRotation : MonoBehaviour {
 		case e_CAMERA_MODE.GoodsFallDownView:
 			target = GetGoodsData.Instance.transform;
 			eye = new Vector3(-10f, 10f, 10f);
-			DisableMesh = true;
 			break;
 		default:
 			eye = new Vector3(0f, 6f, -14f);

@@ -23,7 +23,7 @@ public class LevelEnabler : MonoBehaviour {
 		LFAiled = false;
 		inTrainBool = false;
 		GlobalVariables.mGameState = eGAME_STATE.InitialDelay;
-		// GamePlayManager reads the level in its own Start, so the crane gameplay starts a frame later.
+		// GamePlayManager reads the level in its own Start, so the crane gameplay starts a moment later.
 		Invoke("StartCrane", 0.1f);
 	}
 

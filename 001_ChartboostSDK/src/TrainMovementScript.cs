@@ -9,7 +9,7 @@ public class TrainMovementScript : MonoBehaviour {
 	public static TrainMovementScript Instance = null;
 	[HideInInspector]
 	public float m_fTrainSpeed;
-	public int m_iSpeedLimiterValue = 60;
+	public int m_iSpeedLimiterValue;
 	public float mf_MaxSpeed = 100f;
 	public float mf_Acceleration = 20f;
 	public GameObject _Lights;

@@ -28,7 +28,7 @@ public class gameConfigs : MonoBehaviour
 	public string rateText { get { return GameConfigs2015.Rate_text; } }
 
 	// the config XML is <gameXML_ID>.xml in the streaming assets
-	public string gameXML_ID = "traintransportsimulator";
+	public string gameXML_ID = "gameconfigs";
 	public XmlDocument xmlDoc;
 	public AsyncLevelLoadingAnim _AsyncLoader;
 
