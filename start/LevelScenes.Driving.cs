@@ -58,12 +58,11 @@ public static partial class LevelScenes
 		foreach (string s in new[] { "SpeedLimit", "Break", "Horn", "ChangeDirection", "Signals" })
 			Buttons(Picture(s, ins).gameObject, "InsOkButton", "Halt");
 
-		// the trains the player may have picked, on rails: no gravity
+		// the trains the player may have picked, on rails
 		GameObject[] trains = new GameObject[GlobalVariables.iTotalTrainsAvalaiable];
 		for (int i = 0; i < trains.Length; i++)
 		{
 			GameObject t = Go("Train" + (i + 1), null, typeof(Rigidbody), typeof(BoxCollider), typeof(TrainMovementScript));
-			t.GetComponent<Rigidbody>().useGravity = false;
 			t.GetComponent<BoxCollider>().center = new Vector3(0f, 2f, 0f);
 			t.GetComponent<BoxCollider>().size = new Vector3(3f, 4f, 20f);
 			t.GetComponent<TrainMovementScript>()._Lights = Go("Lights", t, typeof(Light));
@@ -145,11 +144,5 @@ public static partial class LevelScenes
 		p.AddComponent<ButtonAnims>();
 		Buttons(p, buttons);
 		return p;
-	}
-
-	static void Buttons(GameObject parent, params string[] names)
-	{
-		foreach (string b in names)
-			Press(b, parent);
 	}
 }

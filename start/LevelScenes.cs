@@ -79,7 +79,6 @@ public static partial class LevelScenes
 		// the on-screen crane controls: colliders in front of their own camera, which the touches' rays hit
 		Camera uiCam = Add<Camera>("CraneControlsCam");
 		uiCam.transform.position = new Vector3(1000f, 0f, 0f);
-		uiCam.orthographic = true;
 		uiCam.enabled = false;
 		GameObject controls = Panel("CraneControls");
 		controls.transform.position = new Vector3(1000f, 0f, 10f);

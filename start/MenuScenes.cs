@@ -40,11 +40,11 @@ public static class MenuScenes
 		page.exitPop = Go("exitPop", exit);
 		page.img = Picture("ExitGameImage", page.exitPop);
 		page.img2 = Picture("ExitGameImage2", page.exitPop);
-		Press("ExitYes", page.exitPop);
-		Press("ExitNo", page.exitPop);
+		Press("ExitYes", page.exitPop).onClick.AddListener(page.ExitYes);
+		Press("ExitNo", page.exitPop).onClick.AddListener(page.ExitNo);
 		page.ingameExitPop = Go("ingameExitPop", exit);
-		Press("ExitYes", page.ingameExitPop);
-		Press("ExitNo", page.ingameExitPop);
+		Press("ExitYes", page.ingameExitPop).onClick.AddListener(page.ExitYes);
+		Press("ExitNo", page.ingameExitPop).onClick.AddListener(page.ExitNo);
 		page.moregamesPop = Go("moregamesPop", exit);
 		page.mgImg1 = Picture("MoreGame1", page.moregamesPop);
 		page.mgImg2 = Picture("MoreGame2", page.moregamesPop);
@@ -116,15 +116,9 @@ public static class MenuScenes
 		GameObject exit = Panel("ExitPopUp", canvas, false);
 		menu._ExitPopUp = exit.AddComponent<ButtonAnims>();
 		menu.exitImage = Blank("ExitImage");
-		Press("ExitImage", exit).GetComponent<Image>().sprite = menu.exitImage;
+		Button image = Press("ExitImage", exit);
+		image.GetComponent<Image>().sprite = menu.exitImage;
+		image.onClick.AddListener(menu.menuImageClick);
 		Buttons(exit, "PlayOn", "Exit");
-	}
-
-	static GameObject[] Buttons(GameObject parent, params string[] names)
-	{
-		GameObject[] b = new GameObject[names.Length];
-		for (int i = 0; i < names.Length; i++)
-			b[i] = Press(names[i], parent).gameObject;
-		return b;
 	}
 }

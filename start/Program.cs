@@ -7,7 +7,15 @@ using UnityEngine.UI;
 
 public static class Program
 {
-	const string Help = "click NAME | call OBJECT METHOD [ARG] | wait SECONDS | hold KEY SECONDS | touch X Y SECONDS | slide NAME VALUE | move OBJECT X Y Z | screen | help | quit";
+	const string Help = "click NAME | call OBJECT METHOD [ARG] | wait SECONDS | hold KEY SECONDS | touch NAME|X Y SECONDS | slide NAME VALUE | move OBJECT X Y Z | screen | help | quit";
+
+	// What `call` reaches: the messages from the Android side and the methods the scenes bind that no
+	// named button holds. Nothing else: purchases and sign-in answer only their services.
+	static readonly string[] Bound = {
+		"GameConfigs2015.onPromoCode", "GameConfigs2015.myreferrer", "GameConfigs2015.OnEmail", "GameConfigs2015.OnRateClicked",
+		"GameConfigs2015.OnNoAdsMessageOkay", "GameConfigs2015.fbdone", "GameConfigs2015.setMoreGames", "GameConfigs2015.onMenuPageAdEvent",
+		"ExitPageImage.AfterClick", "ExitPageImage.moregamesTarget", "ExitPageImage.showMoreGames", "ExitPageImage.Show", "ExitPageImage.Hide",
+		"GamePlayManager.OnShowRatePopUp", "GamePlayManager.CheckForRateOrSharePopUp", "MenupageAnim.reversanim" };
 
 	public static void Boot()
 	{
@@ -44,10 +52,16 @@ public static class Program
 		switch (w[0])
 		{
 		case "click":
-			Call(null, "OnButtonClick", w[1]);
+			Click(w[1]);
 			break;
 		case "call":
-			Call(GameObject.Find(w[1]), w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null);
+			GameObject target = GameObject.Find(w[1]);
+			if (target == null)
+			{
+				Console.WriteLine("! no object " + w[1]);
+				return;
+			}
+			Call(target, w[2], w.Length > 3 ? string.Join(" ", w, 3, w.Length - 3) : null);
 			break;
 		case "wait":
 			Host.Run(F(w[1]));
@@ -60,9 +74,9 @@ public static class Program
 			break;
 		case "touch":
 			Touch t = new Touch();
-			t.position = new Vector2(F(w[1]), F(w[2]));
+			t.position = w.Length > 3 ? new Vector2(F(w[1]), F(w[2])) : Point(w[1]);
 			Host.Touches.Add(t);
-			Host.Run(F(w[3]));
+			Host.Run(F(w[w.Length - 1]));
 			Host.Touches.Clear();
 			break;
 		case "slide":
@@ -73,12 +87,40 @@ public static class Program
 			break;
 		case "screen":
 			Console.WriteLine(Host.Screen());
-			break;
+			return;
 		default:
 			Console.WriteLine(Help);
 			return;
 		}
 		Host.Step();
+	}
+
+	// A button bound through its onClick (the crane's Lift, Drop, Reset, the tutorial's OK) answers only while
+	// interactable; the others are the loaded scene's handler's OnButtonClick(name).
+	static void Click(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		Button b = go != null ? go.GetComponent<Button>() : null;
+		if (b == null || b.onClick.GetPersistentEventCount() == 0)
+			Call(null, "OnButtonClick", name);
+		else if (b.interactable)
+			b.onClick.Invoke();
+		else
+			Console.WriteLine("! " + name + " is disabled");
+	}
+
+	// The screen point of the named object (an on-screen control) in the first enabled camera that has it in view.
+	static Vector2 Point(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		if (go != null)
+			foreach (Camera c in UnityEngine.Object.FindObjectsOfType(typeof(Camera)))
+			{
+				Vector3 p = c.WorldToScreenPoint(go.transform.position);
+				if (c.enabled && p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height)
+					return p;
+			}
+		throw new ArgumentException("no camera sees " + name);
 	}
 
 	// Calls a method bound in the scene: on the named object, or on the loaded scene's handler.
@@ -90,7 +132,7 @@ public static class Program
 			foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance))
 			{
 				ParameterInfo[] p = m.GetParameters();
-				if (m.Name != method || p.Length != (arg == null ? 0 : 1))
+				if (m.Name != method || p.Length != (arg == null ? 0 : 1) || (target != null && Array.IndexOf(Bound, b.GetType().Name + "." + method) < 0))
 					continue;
 				Type pt = arg == null ? null : p[0].ParameterType;
 				object a = pt == null ? null : pt.IsEnum ? Enum.Parse(pt, arg) : Convert.ChangeType(arg, pt, CultureInfo.InvariantCulture);

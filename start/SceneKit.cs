@@ -41,6 +41,14 @@ public static class SceneKit
 		return parent.transform.FindChild(name).gameObject.AddComponent<Button>();
 	}
 
+	public static GameObject[] Buttons(GameObject parent, params string[] names)
+	{
+		GameObject[] b = new GameObject[names.Length];
+		for (int i = 0; i < names.Length; i++)
+			b[i] = Press(names[i], parent).gameObject;
+		return b;
+	}
+
 	// A canvas root: a pop-up, page or HUD.
 	public static GameObject Panel(string name, GameObject parent = null, bool enabled = true)
 	{

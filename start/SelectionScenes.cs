@@ -102,7 +102,7 @@ public static class SelectionScenes
 		GameObject share = Panel("SharePopUp", null, false);
 		h._sharepop = share.AddComponent<ButtonAnims>();
 		Press("closeShare", share);
-		Press("SetCoinAndClose", share);
+		Press("SetCoinAndClose", share).onClick.AddListener(h.SetCoinAndClose);
 		share.SetActive(false);
 		GameObject unlock = Panel("UnlockTrainsPopUp", null, false);
 		h._UnlockPopUp = unlock.AddComponent<ButtonAnims>();

@@ -8,7 +8,6 @@ using UnityEngine;
 public class GooglePurchase
 {
 	public string productId;
-	public override string ToString() { return "GooglePurchase " + productId; }
 }
 
 public class GoogleSkuInfo
@@ -19,57 +18,49 @@ public class GoogleSkuInfo
 
 public static class GoogleIAB
 {
-	static readonly List<string> paid = new List<string>(), owned = new List<string>();
+	static readonly List<string> paid = new List<string>();
 
 	/// <summary>Host/test only: the player pays for the next purchase of this product.</summary>
 	public static void markPaidForTest(string sku) { paid.Add(sku); }
 
-	/// <summary>Host/test only: forgets payments, owned products and the event listeners.</summary>
+	/// <summary>Host/test only: forgets payments and the event listeners.</summary>
 	public static void resetForTest()
 	{
 		paid.Clear();
-		owned.Clear();
 		GoogleIABManager.clear();
 	}
 
 	public static void init(string publicKey) { Debug.Log("GoogleIAB.init"); }
 
-	/// <summary>Answers the owned (bought, not consumed) products and the asked skus, price unknown.</summary>
+	/// <summary>Answers no purchases and the asked skus, price unknown.</summary>
 	public static void queryInventory(string[] skus)
 	{
 		Debug.Log("GoogleIAB.queryInventory(" + string.Join(", ", skus) + ")");
-		GoogleIABManager.queryInventorySucceeded(owned.ConvertAll(s => new GooglePurchase { productId = s }),
+		GoogleIABManager.queryInventorySucceeded(new List<GooglePurchase>(),
 			new List<string>(skus).ConvertAll(s => new GoogleSkuInfo { productId = s }));
 	}
 
+	/// <summary>Succeeds only when a test has paid for it (the payment is used up), else fails.</summary>
 	public static void purchaseProduct(string sku, string developerPayload = "")
 	{
 		Debug.Log("GoogleIAB.purchaseProduct(" + sku + ")");
-		if (owned.Contains(sku))
-			GoogleIABManager.purchaseFailed("item already owned: " + sku, 7);
-		else if (!paid.Remove(sku))
-			GoogleIABManager.purchaseFailed("not paid: " + sku, 1);
-		else
-		{
-			owned.Add(sku);
+		if (paid.Remove(sku))
 			GoogleIABManager.purchaseSucceeded(new GooglePurchase { productId = sku });
-		}
+		else
+			GoogleIABManager.purchaseFailed("not paid: " + sku, 1);
 	}
 
 	public static void consumeProduct(string sku)
 	{
 		Debug.Log("GoogleIAB.consumeProduct(" + sku + ")");
-		if (owned.Remove(sku))
-			GoogleIABManager.consumePurchaseSucceeded(new GooglePurchase { productId = sku });
-		else
-			GoogleIABManager.consumePurchaseFailed("not owned: " + sku);
+		GoogleIABManager.consumePurchaseSucceeded(new GooglePurchase { productId = sku });
 	}
 }
 
 public static class GoogleIABManager
 {
 	// Subscribed by InAppPurchaseManager. Never raised here: billingSupported/NotSupported (init answers
-	// nothing) and queryInventoryFailed (the inventory always answers).
+	// nothing), queryInventoryFailed (the inventory always answers) and consumePurchaseFailed.
 	public static event Action billingSupportedEvent;
 	public static event Action<string> billingNotSupportedEvent;
 	public static event Action<GooglePurchase> purchaseSucceededEvent;
@@ -83,7 +74,6 @@ public static class GoogleIABManager
 	internal static void purchaseFailed(string error, int response) { if (purchaseFailedEvent != null) purchaseFailedEvent(error, response); }
 	internal static void queryInventorySucceeded(List<GooglePurchase> p, List<GoogleSkuInfo> s) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(p, s); }
 	internal static void consumePurchaseSucceeded(GooglePurchase p) { if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(p); }
-	internal static void consumePurchaseFailed(string error) { if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error); }
 
 	internal static void clear()
 	{

@@ -9,9 +9,9 @@ namespace Parse
 	{
 		static readonly List<ParseObject> store = new List<ParseObject>();
 		readonly Dictionary<string, object> data = new Dictionary<string, object>();
-		public string ClassName { get; private set; }
+		readonly string className;
 
-		public ParseObject(string className) { ClassName = className; }
+		public ParseObject(string className) { this.className = className; }
 
 		public object this[string key] { get { return data[key]; } set { data[key] = value; } }
 		public bool ContainsKey(string key) { return data.ContainsKey(key); }
@@ -31,7 +31,7 @@ namespace Parse
 		/// <summary>Host/test only: empties the in-memory store.</summary>
 		public static void clearStoreForTest() { lock (store) store.Clear(); }
 
-		internal static List<ParseObject> Saved(string className) { lock (store) return store.FindAll(o => o.ClassName == className); }
+		internal static List<ParseObject> Saved(string className) { lock (store) return store.FindAll(o => o.className == className); }
 	}
 
 	public class ParseQuery<T> where T : ParseObject

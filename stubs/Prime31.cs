@@ -43,7 +43,6 @@ namespace Prime31
 		}
 
 		public static void showLeaderboard(string leaderboardId) { Debug.Log("PlayGameServices.showLeaderboard(" + leaderboardId + ")"); }
-		public static void showLeaderboards() { Debug.Log("PlayGameServices.showLeaderboards"); }
 		public static void showAchievements() { Debug.Log("PlayGameServices.showAchievements"); }
 		public static void submitScore(string leaderboardId, long score) { Debug.Log("PlayGameServices.submitScore(" + leaderboardId + ", " + score + ")"); }
 

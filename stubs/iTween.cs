@@ -8,11 +8,10 @@ using UnityEngine.UI;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, spring, easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, easeInExpo, easeOutExpo, easeInOutExpo, easeInBack, easeOutBack, easeInOutBack, easeInOutSine }
-	public enum LoopType { none, loop, pingPong }
+	public enum EaseType { linear, spring, easeInOutQuad, easeOutExpo, easeInOutExpo, easeInBack, easeOutBack }
+	public enum LoopType { none, pingPong }
 
 	string kind;
-	Hashtable args;
 	float time, delay, elapsed;
 	EaseType ease;
 	LoopType loop;
@@ -30,7 +29,6 @@ public class iTween : MonoBehaviour
 
 	public static void MoveTo(GameObject target, Hashtable args) { Move(target, args, 0); }
 	public static void MoveFrom(GameObject target, Hashtable args) { Move(target, args, 1); }
-	public static void MoveBy(GameObject target, Hashtable args) { Move(target, args, 2); }
 	public static void ScaleTo(GameObject target, Hashtable args) { Scale(target, args, 0); }
 	public static void ScaleFrom(GameObject target, Hashtable args) { Scale(target, args, 1); }
 	public static void RotateTo(GameObject target, Hashtable args) { Rotate(target, args, 0); }
@@ -38,27 +36,18 @@ public class iTween : MonoBehaviour
 	public static void FadeTo(GameObject target, Hashtable args) { Fade(target, args, 0); }
 	public static void FadeFrom(GameObject target, Hashtable args) { Fade(target, args, 1); }
 
-	/// <summary>Calls "onupdate" on "onupdatetarget" (or the object) with the value going from "from" to "to" (float or Vector3).</summary>
+	/// <summary>Calls "onupdate" on the object with the value going from "from" to "to".</summary>
 	public static void ValueTo(GameObject target, Hashtable args)
 	{
 		args = Args(args);
-		GameObject receiver = args["onupdatetarget"] as GameObject ?? target;
 		string method = (string)args["onupdate"];
-		object from = args["from"], to = args["to"];
-		Launch(target, args, "value", () => p =>
-		{
-			object v = from is Vector3 ? (object)Lerp((Vector3)from, (Vector3)to, p) : F(from) + (F(to) - F(from)) * p;
-			if (method != null)
-				receiver.SendMessage(method, v);
-		});
+		float from = F(args["from"]), to = F(args["to"]);
+		Launch(target, args, "value", () => p => target.SendMessage(method, from + (to - from) * p));
 	}
 
-	public static void PutOnPath(GameObject target, Vector3[] path, float percent) { target.transform.position = PointOnPath(path, percent); }
-	public static void PutOnPath(Transform target, Vector3[] path, float percent) { target.position = PointOnPath(path, percent); }
-	public static void PutOnPath(GameObject target, Transform[] path, float percent) { PutOnPath(target.transform, path, percent); }
-	public static void PutOnPath(Transform target, Transform[] path, float percent)
+	public static void PutOnPath(GameObject target, Transform[] path, float percent)
 	{
-		target.position = PointOnPath(Array.ConvertAll(path, t => t.position), percent);
+		target.transform.position = PointOnPath(Array.ConvertAll(path, t => t.position), percent);
 	}
 
 	/// <summary>Stops every tween on the object where it is.</summary>
@@ -75,7 +64,7 @@ public class iTween : MonoBehaviour
 		bool local = Bool(h, "islocal");
 		Tween(go, h, "move", mode, () => local ? t.localPosition : t.position,
 			v => { if (local) t.localPosition = v; else t.position = v; },
-			cur => mode == 2 ? cur + Vec(h, "amount", Vector3.zero) : Vec(h, "position", cur), Lerp,
+			cur => Vec(h, h["position"] as Vector3? ?? cur), Lerp,
 			(from, to) => { if (Bool(h, "orienttopath") && to != from) t.LookAt(local && t.parent ? t.parent.TransformPoint(to) : to); });
 	}
 
@@ -83,10 +72,10 @@ public class iTween : MonoBehaviour
 	{
 		h = Args(h);
 		Transform t = go.transform;
-		Tween(go, h, "scale", mode, () => t.localScale, v => t.localScale = v, cur => Vec(h, "scale", cur), Lerp, null);
+		Tween(go, h, "scale", mode, () => t.localScale, v => t.localScale = v, cur => Vec(h, h["scale"] as Vector3? ?? cur), Lerp, null);
 	}
 
-	// RotateTo turns the short way to the angles; RotateBy turns by "amount" (x/y/z) whole turns.
+	// RotateTo turns the short way to the angles; RotateBy turns by x/y/z whole turns.
 	static void Rotate(GameObject go, Hashtable h, int mode)
 	{
 		h = Args(h);
@@ -94,7 +83,7 @@ public class iTween : MonoBehaviour
 		bool local = Bool(h, "islocal");
 		Tween(go, h, "rotate", mode, () => local ? t.localEulerAngles : t.eulerAngles,
 			v => { if (local) t.localEulerAngles = v; else t.eulerAngles = v; },
-			cur => mode == 2 ? cur + Vec(h, "amount", Vector3.zero) * 360f : Vec(h, "rotation", cur),
+			cur => mode == 2 ? cur + Vec(h, Vector3.zero) * 360f : Vec(h, cur),
 			mode == 2 ? (Func<Vector3, Vector3, float, Vector3>)Lerp : (a, b, p) => a + new Vector3(Turn(b.x - a.x), Turn(b.y - a.y), Turn(b.z - a.z)) * p, null);
 	}
 
@@ -126,7 +115,7 @@ public class iTween : MonoBehaviour
 	}
 
 	// mode 0: from the value at the start to dest(value); 1: from dest(value), set at once, back to the
-	// value; 2 (by): like 0 with dest adding the amount.
+	// value; 2 (by): like 0, dest adds the amount.
 	static void Tween(GameObject go, Hashtable h, string kind, int mode, Func<Vector3> get, Action<Vector3> set,
 		Func<Vector3, Vector3> dest, Func<Vector3, Vector3, float, Vector3> lerp, Action<Vector3, Vector3> started)
 	{
@@ -150,13 +139,12 @@ public class iTween : MonoBehaviour
 	{
 		iTween t = go.AddComponent<iTween>();
 		t.kind = kind;
-		t.args = h;
 		t.begin = begin;
 		t.time = h.ContainsKey("time") ? F(h["time"]) : 1f;
 		t.delay = h.ContainsKey("delay") ? F(h["delay"]) : 0f;
 		object e = h["easetype"], l = h["looptype"];
-		t.ease = e == null ? EaseType.easeOutExpo : e is string ? (EaseType)Enum.Parse(typeof(EaseType), (string)e, true) : (EaseType)e;
-		t.loop = l == null ? LoopType.none : l is string ? (LoopType)Enum.Parse(typeof(LoopType), (string)l, true) : (LoopType)l;
+		t.ease = e == null ? EaseType.easeOutExpo : (EaseType)e;
+		t.loop = l == null ? LoopType.none : (LoopType)l;
 		if (t.time <= 0f && t.delay <= 0f)
 		{
 			t.Begin();
@@ -199,19 +187,10 @@ public class iTween : MonoBehaviour
 		if (loop != LoopType.none)
 		{
 			elapsed = 0f;
-			reverse = loop == LoopType.pingPong && !reverse;
+			reverse = !reverse;
 			return;
 		}
 		End();
-		string method = args["oncomplete"] as string;
-		if (method != null)
-		{
-			GameObject receiver = args["oncompletetarget"] as GameObject ?? gameObject;
-			if (args["oncompleteparams"] != null)
-				receiver.SendMessage(method, args["oncompleteparams"]);
-			else
-				receiver.SendMessage(method);
-		}
 	}
 
 	void End()
@@ -222,26 +201,18 @@ public class iTween : MonoBehaviour
 
 	static float Ease(EaseType e, float t)
 	{
-		const float c1 = 1.70158f, c3 = c1 + 1f, c2 = c1 * 1.525f;
+		const float c1 = 1.70158f, c3 = c1 + 1f;
 		if (t <= 0f || t >= 1f)
 			return t;
 		switch (e)
 		{
-			case EaseType.linear: return t;
 			case EaseType.spring: return 1f - MathF.Exp(-6f * t) * MathF.Cos(3f * MathF.PI * t);
-			case EaseType.easeInQuad: return t * t;
-			case EaseType.easeOutQuad: return t * (2f - t);
 			case EaseType.easeInOutQuad: return t < 0.5f ? 2f * t * t : 1f - 2f * (1f - t) * (1f - t);
-			case EaseType.easeInCubic: return t * t * t;
-			case EaseType.easeOutCubic: return 1f - MathF.Pow(1f - t, 3f);
-			case EaseType.easeInOutCubic: return t < 0.5f ? 4f * t * t * t : 1f - MathF.Pow(2f - 2f * t, 3f) / 2f;
-			case EaseType.easeInExpo: return MathF.Pow(2f, 10f * (t - 1f));
 			case EaseType.easeOutExpo: return 1f - MathF.Pow(2f, -10f * t);
 			case EaseType.easeInOutExpo: return t < 0.5f ? MathF.Pow(2f, 20f * t - 10f) / 2f : 1f - MathF.Pow(2f, 10f - 20f * t) / 2f;
 			case EaseType.easeInBack: return t * t * (c3 * t - c1);
 			case EaseType.easeOutBack: t -= 1f; return 1f + t * t * (c3 * t + c1);
-			case EaseType.easeInOutBack: return t < 0.5f ? 2f * t * t * ((c2 + 1f) * 2f * t - c2) : 1f + 2f * (t - 1f) * (t - 1f) * ((c2 + 1f) * 2f * (t - 1f) + c2);
-			default: return t * t * (3f - 2f * t);
+			default: return t;
 		}
 	}
 
@@ -264,10 +235,9 @@ public class iTween : MonoBehaviour
 	static float Turn(float d) { d %= 360f; return d > 180f ? d - 360f : d < -180f ? d + 360f : d; }
 	static Vector3 Lerp(Vector3 a, Vector3 b, float p) { return a + (b - a) * p; }
 
-	static Vector3 Vec(Hashtable h, string whole, Vector3 v)
+	// v with the x, y, z the args give
+	static Vector3 Vec(Hashtable h, Vector3 v)
 	{
-		if (h[whole] is Vector3)
-			v = (Vector3)h[whole];
 		if (h.ContainsKey("x")) v.x = F(h["x"]);
 		if (h.ContainsKey("y")) v.y = F(h["y"]);
 		if (h.ContainsKey("z")) v.z = F(h["z"]);

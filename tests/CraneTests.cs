@@ -38,13 +38,6 @@ public class CraneTests
 		Host.Keys.Remove(key);
 	}
 
-	static void Loads(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++)
-			Host.Step();
-		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
 	// job 14
 	[Fact]
 	public void IntroCamera_FliesItsPath_ThenCraneControlsComeOn()
@@ -198,7 +191,7 @@ public class CraneTests
 		Assert.Equal("Goods Wrecked", LevelEnabler.mee.LevelFailText.text);
 		Assert.Contains("\"Goods Wrecked\"", Host.Screen());
 		GamePlayManager.Instance.OnButtonClick("Retry");
-		Loads("Game_Level2");
+		LevelPlay.Loads("Game_Level2");
 		Host.Step();
 		Assert.False(LevelEnabler.LFAiled);
 		Assert.Equal(eGAME_STATE.InitialDelay, GlobalVariables.mGameState);
@@ -212,8 +205,8 @@ public class CraneTests
 		Hold(KeyCode.UpArrow, 1f);
 		Assert.True(Crane.position.z < 860f);
 		Click("Reset", 0f);
-		Loads("LoadingScene");
-		Loads("Game_Level2");
+		LevelPlay.Loads("LoadingScene");
+		LevelPlay.Loads("Game_Level2");
 		Host.Step();
 		Assert.Equal(860f, Crane.position.z);
 		Assert.Equal(0, GoodsController.Instance.GoodsCount);

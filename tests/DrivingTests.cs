@@ -48,13 +48,6 @@ public class DrivingTests
 		Until(eGAME_STATE.Station);
 	}
 
-	static void Loads(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++)
-			Host.Step();
-		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
 	// job 17
 	[Fact]
 	public void Throttle_SetsSpeed_WarnsAboveLimit_LimitTriggerSetsLimit_XpAndStarsFollow()
@@ -166,7 +159,7 @@ public class DrivingTests
 
 		Click("NextLevel");
 		Assert.Equal(4, GlobalVariables.iCurrentLevel);
-		Loads("TrainSelection");
+		LevelPlay.Loads("TrainSelection");
 	}
 
 	// job 20
@@ -185,7 +178,7 @@ public class DrivingTests
 		Assert.True(Shown("LevelFailed"));
 		Assert.Equal("Try Again !", Text("LevelFailText"));
 		Click("Retry");
-		Loads("Game_Level2");
+		LevelPlay.Loads("Game_Level2");
 	}
 
 	// job 21
@@ -217,7 +210,7 @@ public class DrivingTests
 
 		Click("PauseButton");
 		Click("Home");
-		Loads("MenuScene");
+		LevelPlay.Loads("MenuScene");
 	}
 
 	// job 21: the rate and share pop-ups. Nothing in the first commit shows them: the rate pop-up's public
@@ -246,7 +239,7 @@ public class DrivingTests
 		Click("Rate");
 		Assert.Equal(1, PlayerPrefs.GetInt(GlobalVariables._sRatingString));
 		Assert.Contains("OpenURL: market://details?id=" + gameConfigs.gamePackageID, Host.Log);
-		Loads("TrainSelection");
+		LevelPlay.Loads("TrainSelection");
 	}
 
 	// job 22
@@ -274,7 +267,9 @@ public class DrivingTests
 		Slider("Accelerometer").value = 0.6f;
 		Host.Step();
 		Assert.Equal(e_INSTRUCTION_STATE.Break, GlobalVariables.mInsState);
-		Host.Run(3.1f);
+		Host.Run(2.9f);
+		Assert.Equal(time, Text("GameTimer"));
+		Host.Run(1.2f);
 		Assert.Equal(e_INSTRUCTION_STATE.NoInstruction, GlobalVariables.mInsState);
 		Assert.NotEqual(time, Text("GameTimer"));
 
@@ -317,7 +312,7 @@ public class DrivingTests
 		Host.Run(3f);
 		Assert.Equal(0f, TrainMovementScript.Instance.m_fTrainSpeed);
 		Click("Home");
-		Loads("MenuScene");
+		LevelPlay.Loads("MenuScene");
 	}
 
 	[Fact]

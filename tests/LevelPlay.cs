@@ -1,5 +1,6 @@
 // Test helper: boots the game through its start and brings a level scene to the phase a test needs.
 using UnityEngine;
+using Xunit;
 
 public static class LevelPlay
 {
@@ -24,8 +25,15 @@ public static class LevelPlay
 		LevelSelectionHandler.PlayingTheme = "Game_Level" + n;
 		GlobalVariables.sSceneToBeLoaded = LevelSelectionHandler.PlayingTheme;
 		Application.LoadLevel("LoadingScene");
-		for (int i = 0; i < 600 && Application.loadedLevelName != LevelSelectionHandler.PlayingTheme; i++)
+		Loads(LevelSelectionHandler.PlayingTheme);
+	}
+
+	// Steps until that scene has loaded (at most 10 s).
+	public static void Loads(string scene)
+	{
+		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++)
 			Host.Step();
+		Assert.Equal(scene, Application.loadedLevelName);
 	}
 
 	// From a level's first frame: waits out the intro flight, turns the crane left until its goods are lowered

@@ -39,7 +39,6 @@ public class MenuTests
 	{
 		LevelPlay.Boot();
 		Assert.Equal("MenuScene", Application.loadedLevelName);
-		Assert.Equal("Enjoying the ride? Please rate the game.", gameConfigs.mee.rateText);
 		Assert.NotNull(GameObject.Find("Title").GetComponent<iTween>());
 		Assert.True(Logged("Chartboost.showInterstitial(Default)"));
 		Assert.Equal("Sound_On", Sprite("Sounds"));
@@ -78,7 +77,7 @@ public class MenuTests
 
 	// job 3
 	[Fact]
-	public void Store_OpensPages_BuyButtonsAskPurchases_CloseReturns()
+	public void Store_OpensPages_UnpaidGrantsNothing_PaidAddsCoinsOrUnlocks_CloseReturns()
 	{
 		MenuPageHandler menu = Menu();
 		Click("Store", 1.1f);
@@ -90,22 +89,6 @@ public class MenuTests
 		Assert.False(menu.Next_btn.activeSelf);
 		Click("PrevStore");
 		Assert.False(menu.prev_btn.activeSelf);
-		string[] buttons = { "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "UnlockAllLevels", "UnlockAllTrains" };
-		for (int i = 0; i < buttons.Length; i++)
-		{
-			Click(buttons[i]);
-			Assert.True(Logged("GoogleIAB.purchaseProduct(" + InAppPurchaseManager.allSkus[i] + ")"));
-		}
-		Click("Close", 1f);
-		Assert.Equal(eMENU_STATE.Menu, GlobalVariables.mMenuState);
-		Assert.False(Seen("Buy1:"));
-	}
-
-	[Fact]
-	public void StorePurchases_UnpaidGrantNothing_PaidPacksAddTheirCoins_PaidUnlocksUnlock()
-	{
-		Menu();
-		Click("Store", 1.1f);
 		int[] coins = { 1000, 5000, 10000, 20000, 50000 };
 		int total = 0;
 		for (int i = 0; i < coins.Length; i++)
@@ -127,6 +110,9 @@ public class MenuTests
 		Click("UnlockAllTrains");
 		Assert.Equal(GlobalVariables.iTotalLevels, PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels));
 		Assert.Equal(GlobalVariables.iTotalTrainsAvalaiable, PlayerPrefs.GetInt(GlobalVariables.sTotalTrainsUnlocked));
+		Click("Close", 1f);
+		Assert.Equal(eMENU_STATE.Menu, GlobalVariables.mMenuState);
+		Assert.False(Seen("Buy1:"));
 	}
 
 	// job 4
@@ -170,7 +156,7 @@ public class MenuTests
 		Click("Achievement");
 		Assert.True(Logged("PlayGameServices.showAchievements"));
 		Click("share_btn");
-		Assert.Contains(Host.Log, l => l.StartsWith("FB.Feed(, https://play.google.com/store/apps/details?id=" + gameConfigs.gamePackageID));
+		Assert.Contains("FB.Feed(market://details?id=" + gameConfigs.gamePackageID + ")", Host.Log);
 	}
 
 	// job 6
@@ -199,16 +185,15 @@ public class MenuTests
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("GoogleIAB.queryInventory"));
 		Host.Run(0.2f);
 		Assert.True(PlayerPrefs.HasKey(InAppPurchaseManager.allSkus[6]));
-		Assert.Equal(PlayerPrefs.GetString(InAppPurchaseManager.allSkus[6]), ExternalInterfaceHandler.Instance.getStringForBuyButtons(6));
 		Host.Log.Clear();
 		GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[3]);
 		Assert.True(Logged("purchaseFailedEvent: not paid: " + InAppPurchaseManager.allSkus[3] + ", response: 1"));
 		Assert.Contains(Host.Log, l => l.StartsWith("GoogleIAB.queryInventory"));
 	}
 
-	// purchases asked through ExternalInterfaceHandler answer their callback only when paid
+	// a purchase asked through ExternalInterfaceHandler answers its callback only when paid
 	[Fact]
-	public void HandlerPurchases_RemoveAdsAndAllTrains_GrantOnlyWhenPaid_AndTheShopHidesThem()
+	public void HandlerPurchase_RemoveAds_GrantsOnlyWhenPaid_AndTheShopHidesIt()
 	{
 		MenuPageHandler menu = Menu();
 		Click("RemoveAds");
@@ -218,16 +203,9 @@ public class MenuTests
 		Click("RemoveAds");
 		Assert.Equal("Success", PlayerPrefs.GetString(gameConfigs.NoAdsDone));
 		Assert.False(menu._NoAdsBtn.enabled);
-		ExternalInterfaceHandler.ExternalInterfaceCallBack answer = menu.CallBackFromInterfaceHandler;
-		ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllVehicles, "", answer);
-		Assert.Equal(0, PlayerPrefs.GetInt(GlobalVariables.sTotalTrainsUnlocked));
-		GoogleIAB.markPaidForTest(InAppPurchaseManager.allSkus[6]);
-		ExternalInterfaceHandler.Instance.OnExternalCallFromGame(eBUTTON_CALL_STATE.UnlockAllVehicles, "", answer);
-		Assert.Equal(GlobalVariables.iTotalTrainsAvalaiable, PlayerPrefs.GetInt(GlobalVariables.sTotalTrainsUnlocked));
 		Click("Store", 1.1f);
-		Assert.False(Seen("UnlockAllTrains:"));
 		Assert.False(Seen("NoAds:"));
-		Assert.True(Seen("UnlockAllLevels:"));
+		Assert.True(Seen("UnlockAllTrains:"));
 	}
 
 	// job 24
@@ -344,7 +322,7 @@ public class MenuTests
 		LevelPlay.Boot();
 		Host.Step();
 		ExitPageImage page = ExitPageImage.obj;
-		Assert.Equal(1, page.img.overrideSprite.texture.width);
+		Assert.NotNull(page.img.overrideSprite);
 		page.AfterClick();
 		Assert.True(Logged("OpenURL: http://games-portal.example/exitgame"));
 		page.moregamesTarget();

@@ -24,18 +24,11 @@ public class SelectionTests
 		Host.Step();
 	}
 
-	static void Reach(string scene)
-	{
-		for (int i = 0; i < 600 && Application.loadedLevelName != scene; i++)
-			Host.Step();
-		Assert.Equal(scene, Application.loadedLevelName);
-	}
-
 	// Play (menu) -> TrainSelection, past the shop's entry show.
 	static void ToTrainSelection()
 	{
 		Click("Play");
-		Reach("TrainSelection");
+		LevelPlay.Loads("TrainSelection");
 		Host.Run(3);
 	}
 
@@ -66,7 +59,7 @@ public class SelectionTests
 			Host.Step();
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
 		Assert.InRange(bar.fillAmount, 0.1f, 0.9f);
-		Reach("LevelSelection");
+		LevelPlay.Loads("LevelSelection");
 	}
 
 	[Fact]
@@ -74,7 +67,7 @@ public class SelectionTests
 	{
 		Boot();
 		Click("Play");
-		Reach("TrainSelection");
+		LevelPlay.Loads("TrainSelection");
 		Host.Run(0.7f);
 		Assert.True(Shown("ShopCanvas"));
 		Host.Run(1);
@@ -151,14 +144,14 @@ public class SelectionTests
 		Boot();
 		ToTrainSelection();
 		Click("Back");
-		Reach("MenuScene");
+		LevelPlay.Loads("MenuScene");
 		Host.Run(1);
 		ToTrainSelection();
 		Click("Play");
 		Assert.True(GameObject.Find("Fade"));
 		Host.Run(0.6f);
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
-		Reach("LevelSelection");
+		LevelPlay.Loads("LevelSelection");
 	}
 
 	[Fact]
@@ -172,7 +165,7 @@ public class SelectionTests
 		Assert.False(Usable("Play") || Usable("Buy"));
 		Browse("Prev");
 		Click("Back");
-		Reach("MenuScene");
+		LevelPlay.Loads("MenuScene");
 		Host.Run(1);
 
 		FB.logInForTest(true);
@@ -201,7 +194,7 @@ public class SelectionTests
 		PlayerPrefs.SetInt(GlobalVariables.sTotalUnlockedLevels, 3);
 		ToTrainSelection();
 		Click("Play");
-		Reach("LevelSelection");
+		LevelPlay.Loads("LevelSelection");
 		Host.Step();
 		Assert.True(Usable("Level3"));
 		Assert.False(Usable("Level4"));
@@ -209,15 +202,15 @@ public class SelectionTests
 		Host.Run(3);
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Click("Back");
-		Reach("TrainSelection");
+		LevelPlay.Loads("TrainSelection");
 		Host.Run(3);
 		Click("Play");
-		Reach("LevelSelection");
+		LevelPlay.Loads("LevelSelection");
 		Click("Level3");
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
 		Assert.Equal(3, GlobalVariables.iCurrentLevel);
 		Assert.Equal("Game_Level3", LevelSelectionHandler.PlayingTheme);
-		Reach("Game_Level3");
+		LevelPlay.Loads("Game_Level3");
 	}
 
 	[Fact]
@@ -238,7 +231,7 @@ public class SelectionTests
 
 		// in the train selection, before its camera starts turning: a tap bounces an object once (not stacked)
 		Click("Play");
-		Reach("TrainSelection");
+		LevelPlay.Loads("TrainSelection");
 		Camera cam = Camera.main;
 		OnMouseDownEffect tap = SceneKit.Go("Tap", null, typeof(BoxCollider), typeof(OnMouseDownEffect)).GetComponent<OnMouseDownEffect>();
 		tap.scale = true;

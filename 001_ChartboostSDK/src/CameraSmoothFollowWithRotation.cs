@@ -10,7 +10,7 @@ public class CameraSmoothFollowWithRotation : MonoBehaviour {
 	public static CameraSmoothFollowWithRotation Instance;
 	// an inspector value: set, the goods stay shown after the train has started (Goods hides them otherwise)
 	public bool DisableMesh;
-	public float damping = 3f;
+	const float damping = 3f;
 	Transform target, staticPoint;
 	// where the camera is and what it looks at, in the target's space
 	Vector3 eye, look;

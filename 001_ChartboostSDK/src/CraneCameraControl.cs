@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class CraneCameraControl : MonoBehaviour {
 
-	public Vector3 offset = new Vector3(-12f, 9f, 10f);
-	public float damping = 2f;
+	static readonly Vector3 offset = new Vector3(-12f, 9f, 10f);
+	const float damping = 2f;
 	Transform view;
 
 	void Start () {

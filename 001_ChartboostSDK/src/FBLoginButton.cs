@@ -11,13 +11,12 @@ public class FBLoginButton : MonoBehaviour
 	{
 		Obj = this;
 		DontDestroyOnLoad(gameObject);
-		FB.Init(null);
 	}
 
 	// "shareOnly": shares the game's store page
 	public void extClick(string _type)
 	{
 		if (_type == "shareOnly")
-			FB.Feed(link: "https://play.google.com/store/apps/details?id=" + gameConfigs.gamePackageID);
+			FB.Feed(link: GameConfigs2015.getLinkToUrl(gameConfigs.gamePackageID));
 	}
 }

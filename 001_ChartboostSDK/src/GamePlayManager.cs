@@ -993,7 +993,7 @@ public class GamePlayManager : MonoBehaviour
         {
             GlobalVariables.iNextLevelToUnlock = GlobalVariables.iTotalLevels;
         }
-        if (PlayerPrefs.GetInt("TotalLevelsToUnlock") < GlobalVariables.iNextLevelToUnlock)
+        if (PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels) < GlobalVariables.iNextLevelToUnlock)
             PlayerPrefs.SetInt("TotalLevelsToUnlock", GlobalVariables.iNextLevelToUnlock);
         EnabledLevelCompletePopUp();
         Invoke("lcadd", gameConfigs.LcAdDelay);

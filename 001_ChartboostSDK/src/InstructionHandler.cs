@@ -3,11 +3,10 @@ using UnityEngine;
 /// <summary>
 /// The driving tutorial's panels: children named after the e_INSTRUCTION_STATE each one explains.
 /// Only the panel of GlobalVariables.mInsState shows. Break is the driving tutorial's last step:
-/// if the timer has not started yet, it starts now and the step closes after mf_BreakStepTime.
+/// if the timer has not started yet, the step closes after 3 s and the tutorial is over: the timer starts.
 /// </summary>
 public class InstructionHandler : MonoBehaviour {
 	public static InstructionHandler Instance = null;
-	public float mf_BreakStepTime = 3f;
 
 	void Awake () {
 		Instance = this;
@@ -22,13 +21,13 @@ public class InstructionHandler : MonoBehaviour {
 		}
 		if (GlobalVariables.mInsState == e_INSTRUCTION_STATE.Break && !GameTimerHandler.Instance.isStartUpdate)
 		{
-			GameTimerHandler.Instance.isStartUpdate = true;
-			Invoke("OnTutorialOver", mf_BreakStepTime);
+			Invoke("OnTutorialOver", 3f);
 		}
 	}
 
 	void OnTutorialOver()
 	{
+		GameTimerHandler.Instance.isStartUpdate = true;
 		if (GlobalVariables.mInsState == e_INSTRUCTION_STATE.Break)
 		{
 			GamePlayManager.Instance.ChangeInstructionState(e_INSTRUCTION_STATE.NoInstruction);

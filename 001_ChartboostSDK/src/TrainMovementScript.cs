@@ -10,8 +10,8 @@ public class TrainMovementScript : MonoBehaviour {
 	[HideInInspector]
 	public float m_fTrainSpeed;
 	public int m_iSpeedLimiterValue;
-	public float mf_MaxSpeed = 100f;
-	public float mf_Acceleration = 20f;
+	const float mf_MaxSpeed = 100f;
+	const float mf_Acceleration = 20f;
 	public GameObject _Lights;
 	public GameObject[] _LeftSideDoorPoints;
 	public GameObject[] _RightSideDoorPoints;

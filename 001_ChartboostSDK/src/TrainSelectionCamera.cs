@@ -7,7 +7,7 @@ using UnityEngine;
 public class TrainSelectionCamera : MonoBehaviour
 {
 	public GameObject _Fade;
-	public float f_RotationSpeed = 10;
+	const float f_RotationSpeed = 10;
 
 	void Update()
 	{

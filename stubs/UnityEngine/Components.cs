@@ -33,20 +33,17 @@ namespace UnityEngine
 		internal override Vector3 Size => size;
 	}
 	/// <summary>A body only joins its colliders (no gravity, no forces); its object hears their messages too.</summary>
-	public class Rigidbody : Component { public bool useGravity = true; }
+	public class Rigidbody : Component { }
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider.gameObject;
-		public Transform transform => collider.transform;
 	}
 	public struct RaycastHit
 	{
-		public Vector3 point { get; set; }
 		public float distance { get; set; }
 		public Collider collider { get; internal set; }
-		public Transform transform => collider ? collider.transform : null;
 	}
 
 	public static class Physics
@@ -88,13 +85,13 @@ namespace UnityEngine
 			if (rb && rb.go != c.go) foreach (var m in rb.go.GetComponents<MonoBehaviour>()) if (m) Engine.Msg(m, msg, arg);
 		}
 		// Rays against the collider boxes (slab test); the nearest hit.
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo)
 		{
 			hitInfo = new RaycastHit(); bool hit = false;
 			foreach (var c in Live())
 			{
 				c.Box(out var mn, out var mx);
-				float t0 = 0, t1 = maxDistance;
+				float t0 = 0, t1 = float.PositiveInfinity;
 				bool miss = false;
 				for (int k = 0; k < 3 && !miss; k++)
 				{
@@ -105,7 +102,7 @@ namespace UnityEngine
 					t0 = Math.Max(t0, a); t1 = Math.Min(t1, b);
 					miss = t0 > t1;
 				}
-				if (!miss && (!hit || t0 < hitInfo.distance)) { hit = true; hitInfo = new RaycastHit { collider = c, distance = t0, point = ray.GetPoint(t0) }; }
+				if (!miss && (!hit || t0 < hitInfo.distance)) { hit = true; hitInfo = new RaycastHit { collider = c, distance = t0 }; }
 			}
 			return hit;
 		}
@@ -116,7 +113,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic;
 		public static Camera main => Engine.Live().Where(g => g.tag == "MainCamera" && g.activeInHierarchy).SelectMany(g => g.comps.OfType<Camera>()).FirstOrDefault(c => c.enabled);
 		float K => 2 * orthographicSize / Screen.height;
 		public Vector3 ScreenToWorldPoint(Vector3 p) => transform.position + transform.right * ((p.x - Screen.width / 2f) * K) + transform.up * ((p.y - Screen.height / 2f) * K) + transform.forward * p.z;
@@ -180,7 +176,7 @@ namespace UnityEngine
 
 	/// <summary>Reads file URLs and plain paths (relative ones from the program's folder); http(s) is really requested
 	/// with a short timeout, and a failure sets error. The request completes when it is made.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(3) };
 		readonly byte[] bytes;
@@ -207,7 +203,6 @@ namespace UnityEngine
 			catch (Exception e) { bytes = null; error = e.GetBaseException().Message; }
 		}
 		public static string EscapeURL(string s) => Uri.EscapeDataString(s).Replace("%20", "+");
-		public void Dispose() { }
 	}
 
 	/// <summary>Android native calls are not made here: each is printed and logged, and returns its type's default.</summary>

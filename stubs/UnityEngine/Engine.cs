@@ -15,12 +15,12 @@ namespace UnityEngine
 		internal static readonly List<Inv> invokes = new List<Inv>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly List<AsyncOperation> loads = new List<AsyncOperation>();
-		static readonly List<(Object o, float at)> doomed = new List<(Object, float)>();
+		static readonly List<Object> doomed = new List<Object>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		internal static int depth, frame;
 		internal static bool building;
 		internal static string scene = "", pending;
-		internal class Inv { public MonoBehaviour b; public string m; public float at, rate; }
+		internal class Inv { public MonoBehaviour b; public string m; public float at; }
 
 		internal static IEnumerable<GameObject> Live() => objects.ToArray();
 		internal static bool NeedsRect(Type t) => t.Namespace == "UnityEngine.UI" || t == typeof(Canvas);
@@ -53,12 +53,12 @@ namespace UnityEngine
 			if (Method(b.GetType(), name, arg != null) == null) return;
 			if (Call(b, name, arg, arg != null) is IEnumerator e) b.StartCoroutine(e);
 		}
-		internal static void Send(GameObject g, string name, object arg, SendMessageOptions o, bool down)
+		internal static void Send(GameObject g, string name, object arg)
 		{
 			bool found = false;
-			foreach (var x in down ? g.GetComponentsInChildren<MonoBehaviour>() : g.activeInHierarchy ? g.GetComponents<MonoBehaviour>() : new MonoBehaviour[0])
+			foreach (var x in g.activeInHierarchy ? g.GetComponents<MonoBehaviour>() : new MonoBehaviour[0])
 				if (x && Method(x.GetType(), name, arg != null) != null) { found = true; Msg(x, name, arg); }
-			if (!found && o == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
+			if (!found) Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
 
 		// Lifecycle.
@@ -92,10 +92,10 @@ namespace UnityEngine
 		});
 
 		// Destruction: at the end of the frame, or at once between frames.
-		internal static void Destroy(Object o, float t)
+		internal static void Destroy(Object o)
 		{
 			if (!o) return;
-			if (depth == 0 && t <= 0) Kill(o); else doomed.Add((o, Time.time + t));
+			if (depth == 0) Kill(o); else doomed.Add(o);
 		}
 		internal static void Kill(Object o)
 		{
@@ -121,10 +121,10 @@ namespace UnityEngine
 		}
 
 		// Invokes and coroutines, in scaled time.
-		internal static void Later(MonoBehaviour b, string m, float t, float rate)
+		internal static void Later(MonoBehaviour b, string m, float t)
 		{
 			if (Method(b.GetType(), m, false) == null) Debug.LogError("Trying to Invoke method: " + b.GetType().Name + "." + m + " couldn't be called.");
-			else invokes.Add(new Inv { b = b, m = m, at = Time.time + t, rate = rate });
+			else invokes.Add(new Inv { b = b, m = m, at = Time.time + t });
 		}
 		internal static Coroutine Start(MonoBehaviour b, IEnumerator it)
 		{
@@ -159,17 +159,13 @@ namespace UnityEngine
 		}
 
 		// Cloning: the object with its children and components; references inside the clone point to the clone.
-		internal static Object Clone(Object o, Vector3? pos, Quaternion? rot, Transform parent)
+		internal static Object Clone(Object o)
 		{
-			if (!(o is GameObject) && !(o is Component)) { var a = o.Copy(); a.name = o.name + "(Clone)"; return a; }
 			var src = o as GameObject ?? ((Component)o).go;
 			var map = new Dictionary<Object, Object>();
 			var root = Copy(src, map);
 			root.name = src.name + "(Clone)";
 			foreach (var kv in map) if (kv.Key is Component c && !(c is Transform)) Fields(kv.Key, kv.Value, map);
-			if (parent) root.transform.SetParent(parent, false);
-			if (pos.HasValue) root.transform.position = pos.Value;
-			if (rot.HasValue) root.transform.rotation = rot.Value;
 			if (!building) Wake(root);
 			return map[o];
 		}
@@ -238,7 +234,7 @@ namespace UnityEngine
 		}
 		static void Flush()
 		{
-			foreach (var d in doomed.Where(d => d.at <= Time.time).ToArray()) { doomed.Remove(d); Kill(d.o); }
+			foreach (var d in doomed.ToArray()) { doomed.Remove(d); Kill(d); }
 			while (pending != null)
 			{
 				var n = pending; pending = null;
@@ -269,7 +265,6 @@ namespace UnityEngine
 			try
 			{
 				frame++;
-				Time.unscaledDeltaTime = dt;
 				Time.deltaTime = Time.smoothDeltaTime = dt * Time.timeScale;
 				Time.time += Time.deltaTime;
 				foreach (var m in Running()) if (!m.began) { m.began = true; Msg(m, "Start"); }
@@ -279,8 +274,8 @@ namespace UnityEngine
 				foreach (var i in invokes.ToArray())
 				{
 					if (i.at > Time.time || !invokes.Contains(i)) continue;
-					if (i.rate > 0) i.at += i.rate; else invokes.Remove(i);
-					if (i.b) Call(i.b, i.m, null, false); else invokes.Remove(i);
+					invokes.Remove(i);
+					if (i.b) Call(i.b, i.m, null, false);
 				}
 				foreach (var c in routines.ToArray())
 				{
@@ -360,10 +355,10 @@ namespace UnityEngine
 			foreach (var c in g.comps)
 				switch (c)
 				{
-					case UI.Text t when t.enabled && !string.IsNullOrEmpty(t.text): parts.Add("\"" + t.text + "\""); break;
+					case UI.Text t when t.enabled && !string.IsNullOrEmpty(t.text): parts.Add("\"" + t.text + "\"" + (t.color == Color.white ? "" : " in " + t.color)); break;
 					case TextMesh t when !string.IsNullOrEmpty(t.text): parts.Add("\"" + t.text + "\""); break;
 					case GUIText t when t.enabled && !string.IsNullOrEmpty(t.text): parts.Add("\"" + t.text + "\""); break;
-					case UI.Image i when i.enabled: var s = i.overrideSprite ?? i.sprite; parts.Add("image" + (s ? " " + s.name : "")); break;
+					case UI.Image i when i.enabled: var s = i.overrideSprite ?? i.sprite; parts.Add("image" + (s ? " " + s.name : "") + (i.fillAmount < 1 ? " filled " + i.fillAmount.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : "")); break;
 					case UI.Button b: parts.Add(b.enabled && b.interactable ? "button" : "button (disabled)"); break;
 					case UI.Slider s2 when s2.enabled: parts.Add("slider " + s2.value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)); break;
 				}

@@ -6,8 +6,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
 	public class Object
 	{
 		static long next;
@@ -24,14 +22,8 @@ namespace UnityEngine
 		public override int GetHashCode() => id.GetHashCode();
 		public override string ToString() => dead ? "null" : name + " (" + GetType().FullName + ")";
 
-		public static Object Instantiate(Object original) => Engine.Clone(original, null, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Engine.Clone(original, position, rotation, null);
-		public static Object Instantiate(Object original, Transform parent) => Engine.Clone(original, null, null, parent);
-		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original, null, null, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Engine.Clone(original, position, rotation, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Engine.Clone(original, null, null, parent);
-		public static void Destroy(Object obj) => Engine.Destroy(obj, 0);
-		public static void Destroy(Object obj, float t) => Engine.Destroy(obj, t);
+		public static T Instantiate<T>(T original) where T : Object => (T)Engine.Clone(original);
+		public static void Destroy(Object obj) => Engine.Destroy(obj);
 		public static void DontDestroyOnLoad(Object target)
 		{
 			var g = target as GameObject ?? (target as Component)?.gameObject;
@@ -80,19 +72,10 @@ namespace UnityEngine
 			return c;
 		}
 		public T GetComponent<T>() => comps.OfType<T>().FirstOrDefault();
-		public Component GetComponent(Type t) => comps.FirstOrDefault(t.IsInstanceOfType);
 		public T[] GetComponents<T>() => comps.OfType<T>().ToArray();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var l = new List<T>();
-			Walk(this, g => { if (!includeInactive && !g.activeInHierarchy) return false; l.AddRange(g.comps.OfType<T>()); return true; });
-			return l.ToArray();
-		}
 		public T GetComponentInParent<T>() { for (var t = transform; t != null; t = t.p) { var c = t.gameObject.GetComponent<T>(); if (c != null) return c; } return default; }
 		internal static void Walk(GameObject g, Func<GameObject, bool> f) { if (f(g)) foreach (var k in g.transform.kids.ToArray()) Walk(k.gameObject, f); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.Send(this, methodName, value, options, false);
-		public void SendMessage(string methodName, SendMessageOptions options) => Engine.Send(this, methodName, null, options, false);
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => Engine.Send(this, methodName, parameter, options, true);
+		public void SendMessage(string methodName, object value = null) => Engine.Send(this, methodName, value);
 		public static GameObject Find(string name)
 		{
 			if (!name.Contains("/")) return Engine.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
@@ -110,12 +93,8 @@ namespace UnityEngine
 		public override string name { get => go.name; set => go.name = value; }
 		public string tag { get => go.tag; set => go.tag = value; }
 		public T GetComponent<T>() => go.GetComponent<T>();
-		public Component GetComponent(Type t) => go.GetComponent(t);
 		public T[] GetComponents<T>() => go.GetComponents<T>();
 		public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
-		public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.BroadcastMessage(methodName, parameter, options);
 	}
 
 	public class Behaviour : Component
@@ -137,16 +116,9 @@ namespace UnityEngine
 	{
 		internal bool woke, began;
 		public static void print(object message) => Debug.Log(message);
-		public void Invoke(string methodName, float time) => Engine.Later(this, methodName, time, -1);
-		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.Later(this, methodName, time, repeatRate);
-		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.b == this);
+		public void Invoke(string methodName, float time) => Engine.Later(this, methodName, time);
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.b == this && i.m == methodName);
-		public bool IsInvoking() => Engine.invokes.Any(i => i.b == this);
-		public bool IsInvoking(string methodName) => Engine.invokes.Any(i => i.b == this && i.m == methodName);
 		public Coroutine StartCoroutine(IEnumerator routine) => Engine.Start(this, routine);
-		public void StopCoroutine(IEnumerator routine) => Engine.routines.ForEach(c => { if (c.it == routine) c.done = true; });
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopAllCoroutines() => Engine.routines.ForEach(c => { if (c.owner == this) c.done = true; });
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }

@@ -12,9 +12,8 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float deltaTime { get; internal set; }
 		public static float smoothDeltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1;
-		internal static void Reset() { time = deltaTime = smoothDeltaTime = unscaledDeltaTime = 0; timeScale = 1; }
+		internal static void Reset() { time = deltaTime = smoothDeltaTime = 0; timeScale = 1; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -32,17 +31,10 @@ namespace UnityEngine
 	/// <summary>Input is what the host sets in Host.Keys, Host.Touches, Host.MousePosition and Host.MouseHeld.</summary>
 	public static class Input
 	{
-		static HashSet<KeyCode> last = new HashSet<KeyCode>();
 		static bool lastHeld;
 		public static bool GetKey(KeyCode key) => Host.Keys.Contains(key);
-		public static bool GetKeyDown(KeyCode key) => Host.Keys.Contains(key) && !last.Contains(key);
-		public static bool GetKeyUp(KeyCode key) => !Host.Keys.Contains(key) && last.Contains(key);
-		public static bool GetMouseButton(int button) => button == 0 && Host.MouseHeld;
-		public static bool GetMouseButtonDown(int button) => button == 0 && Host.MouseHeld && !lastHeld;
-		public static bool GetMouseButtonUp(int button) => button == 0 && !Host.MouseHeld && lastHeld;
 		public static Vector3 mousePosition => Host.MousePosition;
 		public static int touchCount => Host.Touches.Count;
-		public static Touch GetTouch(int index) => Host.Touches[index];
 		public static Touch[] touches => Host.Touches.ToArray();
 
 		// Mouse messages: a press over a collider (ray of Camera.main) sends OnMouseDown, holding OnMouseDrag, release OnMouseUp.
@@ -59,8 +51,8 @@ namespace UnityEngine
 			else if (lastHeld) { Mouse("OnMouseUp"); pressed = null; }
 		}
 		static void Mouse(string msg) { if (pressed) foreach (var m in pressed.GetComponents<MonoBehaviour>()) if (m && m.enabled) Engine.Msg(m, msg); }
-		internal static void EndFrame() { last = new HashSet<KeyCode>(Host.Keys); lastHeld = Host.MouseHeld; }
-		internal static void Reset() { Host.Keys.Clear(); Host.Touches.Clear(); Host.MouseHeld = false; Host.MousePosition = Vector3.zero; last.Clear(); lastHeld = false; pressed = null; }
+		internal static void EndFrame() { lastHeld = Host.MouseHeld; }
+		internal static void Reset() { Host.Keys.Clear(); Host.Touches.Clear(); Host.MouseHeld = false; Host.MousePosition = Vector3.zero; lastHeld = false; pressed = null; }
 	}
 
 	public static class Screen
@@ -95,7 +87,6 @@ namespace UnityEngine
 	{
 		static readonly Dictionary<string, object> prefs = new Dictionary<string, object>();
 		public static int GetInt(string key, int defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
-		public static float GetFloat(string key, float defaultValue = 0) => prefs.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
 		public static string GetString(string key, string defaultValue = "") => prefs.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 		public static void SetInt(string key, int value) => prefs[key] = value;
 		public static void SetFloat(string key, float value) => prefs[key] = value;
@@ -103,6 +94,5 @@ namespace UnityEngine
 		public static bool HasKey(string key) => prefs.ContainsKey(key);
 		public static void DeleteKey(string key) => prefs.Remove(key);
 		public static void DeleteAll() => prefs.Clear();
-		public static void Save() { }
 	}
 }

@@ -10,6 +10,8 @@ namespace UnityEngine.Events
 		readonly List<UnityAction> calls = new List<UnityAction>();
 		public void AddListener(UnityAction call) => calls.Add(call);
 		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
+		// the listeners the scene binds
+		public int GetPersistentEventCount() => calls.Count;
 	}
 }
 
