@@ -6,8 +6,9 @@ using static SceneKit;
 
 public static partial class LevelScenes
 {
-	static void BuildDriving(int n)
+	static void BuildDriving(LevelData data)
 	{
+		int n = data.mi_Level;
 		GamePlayManager gm = Add<GamePlayManager>("GamePlayManager");
 		// the train starts with its wagon at the crane's goods trigger; the track runs on from there along +z
 		GameObject root = Go("Track");
@@ -30,7 +31,7 @@ public static partial class LevelScenes
 		clock._text = clock.gameObject.AddComponent<GUIText>();
 
 		// the pop-ups
-		GameObject done = Popup("LevelComplete", "NextLevel", "Retry", "Home", "MoreGames", "Share");
+		GameObject done = Popup("LevelComplete", null, "NextLevel", "Retry", "Home", "MoreGames", "Share");
 		for (int i = 1; i <= 3; i++)
 		{
 			Picture("LC_Star" + i, done);
@@ -38,12 +39,12 @@ public static partial class LevelScenes
 		}
 		Label("LC_XPEarned", done);
 		Label("LC_RewardEarned", done);
-		Label("LF_Title", Popup("LevelFailed", "Retry", "Home"), "Level Failed");
-		Label("CurrentLevel", Popup("PausePopUp", "Resume", "Retry", "Sound", "Home", "MoreGames"), "Level " + n);
+		Label("LF_Title", Popup("LevelFailed", null, "Retry", "Home"), "Level Failed");
+		Label("CurrentLevel", Popup("PausePopUp", null, "Resume", "Retry", "Sound", "Home", "MoreGames"), "Level " + n);
 		gm._SoundImgs = Blanks("Sound_On", "Sound_Off");
-		Popup("ExitCanvas", "PlayOn", "Exit");
-		Label("Ratetext", Popup("RateCanvas", "Rate", "Cancel", "Later"));
-		Popup("ShareCanvas", "Share", "Cancel");
+		Popup("ExitCanvas", null, "PlayOn", "Exit");
+		Label("Ratetext", Popup("RateCanvas", null, "Rate", "Cancel", "Later"));
+		Popup("ShareCanvas", null, "Share", "Cancel");
 		Set(gm, "_cColorForNormalText", Color.white);
 		Set(gm, "_cColorForWaringText", Color.red);
 
@@ -108,7 +109,7 @@ public static partial class LevelScenes
 		Trigger(eTRIGGER_STATE.SpeedLimiter, 450f).mi_SpeedLimit = 40;
 
 		// the stations, 400 apart: a stop trigger 60 long, then the road blocker that opens after the stop
-		int stops = GameObject.Find("LevelData").GetComponent<LevelData>().mi_NoOfStops;
+		int stops = data.mi_NoOfStops;
 		Collider[] stopTriggers = new Collider[stops];
 		GameObject[] blockers = new GameObject[stops];
 		for (int k = 0; k < stops; k++)
@@ -136,13 +137,5 @@ public static partial class LevelScenes
 			for (int i = 0; i < hints.Length; i++)
 				Box(hints[i].ToString(), at[i], 2f, true).AddComponent<InstructionTriggerScript>().mTriggerState = hints[i];
 		}
-	}
-
-	static GameObject Popup(string name, params string[] buttons)
-	{
-		GameObject p = Panel(name, null, false);
-		p.AddComponent<ButtonAnims>();
-		Buttons(p, buttons);
-		return p;
 	}
 }

@@ -132,7 +132,7 @@ public static partial class LevelScenes
 			ins.Pos5 = drop.transform.localPosition;
 		}
 
-		BuildDriving(n);
+		BuildDriving(data);
 
 		// the level's own texts and camera slider, on the driving HUD and the fail pop-up
 		LevelEnabler level = Add<LevelEnabler>("LevelEnabler");

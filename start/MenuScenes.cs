@@ -96,21 +96,14 @@ public static class MenuScenes
 		Buttons(settings, "Credits", "MoreGames", "Menu");
 
 		// store: coin packs, unlock-all and no-ads in a sliding content, prices from the billing
-		GameObject store = Panel("ShopCanvas", canvas, false);
-		menu.StoreHolder = store;
-		menu._StorePage = store.AddComponent<ButtonAnims>();
-		ButtonVisibilityForShopAndChangeText shop = store.AddComponent<ButtonVisibilityForShopAndChangeText>();
-		Buttons(store, "Close", "MoreGames");
-		menu.contentViewer = Go("StoreContent", store, typeof(RectTransform));
-		GameObject[] items = Buttons(menu.contentViewer, "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "UnlockAllLevels", "UnlockAllTrains", "NoAds");
-		shop._PriceTexts = new Text[7];
-		for (int i = 0; i < 7; i++)
-			shop._PriceTexts[i] = Label("Price", items[i]);
-		shop._UnlockAllLevelsButton = items[5];
-		shop._UnlockAllTrainsButton = items[6];
-		shop._NoAdsButton = items[7];
-		menu.prev_btn = Press("PrevStore", store).gameObject;
-		menu.Next_btn = Press("NextStore", store).gameObject;
+		ButtonVisibilityForShopAndChangeText shop = Shop(canvas, "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "UnlockAllLevels", "UnlockAllTrains", "NoAds");
+		Transform store = shop.transform;
+		menu.StoreHolder = shop.gameObject;
+		menu._StorePage = shop.GetComponent<ButtonAnims>();
+		menu.contentViewer = store.FindChild("StoreContent").gameObject;
+		shop._NoAdsButton = store.FindChild("StoreContent/NoAds").gameObject;
+		menu.prev_btn = store.FindChild("PrevStore").gameObject;
+		menu.Next_btn = store.FindChild("NextStore").gameObject;
 
 		// exit pop-up: the exit image (bound to menuImageClick), PlayOn, Exit
 		GameObject exit = Panel("ExitPopUp", canvas, false);

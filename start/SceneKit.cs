@@ -37,8 +37,7 @@ public static class SceneKit
 
 	public static Button Press(string name, GameObject parent)
 	{
-		Picture(name, parent);
-		return parent.transform.FindChild(name).gameObject.AddComponent<Button>();
+		return Picture(name, parent).gameObject.AddComponent<Button>();
 	}
 
 	public static GameObject[] Buttons(GameObject parent, params string[] names)
@@ -55,6 +54,31 @@ public static class SceneKit
 		GameObject go = Go(name, parent, typeof(RectTransform));
 		go.AddComponent<Canvas>().enabled = enabled;
 		return go;
+	}
+
+	// A pop-up or page that ButtonAnims shows and hides, with its buttons.
+	public static GameObject Popup(string name, GameObject parent, params string[] buttons)
+	{
+		GameObject p = Panel(name, parent, false);
+		p.AddComponent<ButtonAnims>();
+		Buttons(p, buttons);
+		return p;
+	}
+
+	// The store ("ShopCanvas"): the items in a sliding "StoreContent", the first seven with their prices (the
+	// coin packs and the unlock-alls), paged by PrevStore and NextStore.
+	public static ButtonVisibilityForShopAndChangeText Shop(GameObject parent, params string[] items)
+	{
+		GameObject store = Popup("ShopCanvas", parent, "Close", "MoreGames");
+		ButtonVisibilityForShopAndChangeText shop = store.AddComponent<ButtonVisibilityForShopAndChangeText>();
+		GameObject[] b = Buttons(Go("StoreContent", store, typeof(RectTransform)), items);
+		shop._PriceTexts = new Text[7];
+		for (int i = 0; i < 7; i++)
+			shop._PriceTexts[i] = Label("Price", b[i]);
+		shop._UnlockAllLevelsButton = b[5];
+		shop._UnlockAllTrainsButton = b[6];
+		Buttons(store, "PrevStore", "NextStore");
+		return shop;
 	}
 
 	public static Sprite Blank(string name)

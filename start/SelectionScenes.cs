@@ -82,21 +82,12 @@ public static class SelectionScenes
 		Set(h, "_tAvaliableStarCount", Label("Stars", top));
 
 		// the shop: coin packs and unlock-all in a sliding content, prices from the billing
-		GameObject shop = Panel("ShopCanvas", null, false);
-		h._ShopPage = shop.AddComponent<ButtonAnims>();
-		ButtonVisibilityForShopAndChangeText prices = shop.AddComponent<ButtonVisibilityForShopAndChangeText>();
-		Press("Close", shop);
-		Press("MoreGames", shop);
-		h.contentViewer = Go("StoreContent", shop, typeof(RectTransform));
+		Transform shop = Shop(null, "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "UnlockAllLevels", "UnlockAllTrains").transform;
+		h._ShopPage = shop.GetComponent<ButtonAnims>();
+		h.contentViewer = shop.FindChild("StoreContent").gameObject;
 		Set(h, "_scrollContent", h.contentViewer.GetComponent<RectTransform>());
-		string[] items = { "Buy1", "Buy2", "Buy3", "Buy4", "Buy5", "UnlockAllLevels", "UnlockAllTrains" };
-		prices._PriceTexts = new Text[items.Length];
-		for (int i = 0; i < items.Length; i++)
-			prices._PriceTexts[i] = Label("Price", Press(items[i], h.contentViewer).gameObject);
-		prices._UnlockAllLevelsButton = prices._PriceTexts[5].transform.parent.gameObject;
-		prices._UnlockAllTrainsButton = prices._PriceTexts[6].transform.parent.gameObject;
-		h.prev_btn = Press("PrevStore", shop).gameObject;
-		h.Next_btn = Press("NextStore", shop).gameObject;
+		h.prev_btn = shop.FindChild("PrevStore").gameObject;
+		h.Next_btn = shop.FindChild("NextStore").gameObject;
 
 		// pop-ups: share (train 2 unlocked) and unlock all trains
 		GameObject share = Panel("SharePopUp", null, false);
