@@ -1,4 +1,5 @@
 // The scenes "Boot" (the objects kept across scenes) and "MenuScene" (the menu, its settings, store and exit pop-up).
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using static SceneKit;
@@ -81,6 +82,15 @@ public static class MenuScenes
 		anim.Stars = new[] { Picture("Star1", menu.MenuHolder).gameObject, Picture("Star2", menu.MenuHolder).gameObject, Picture("Star3", menu.MenuHolder).gameObject };
 		anim.buttons = Buttons(menu.MenuHolder, "Play", "Settings", "Store");
 		anim.lastbtns = Buttons(menu.MenuHolder, "MoreGames", "RemoveAds", "SignIn", "Leaderboard", "Achievement", "share_btn");
+		// the wheels turn while the menu is up; the buttons shrink while pressed
+		foreach (GameObject w in anim.wheels)
+		{
+			rotateComponent spin = w.AddComponent<rotateComponent>();
+			spin.zz = -1f;
+			spin.speed = 180f;
+		}
+		foreach (GameObject b in anim.buttons.Concat(anim.lastbtns))
+			b.AddComponent<UIButtonClickAnimation>();
 		menu._NoAdsBtn = anim.lastbtns[1].GetComponent<Image>();
 		menu._GPGSSignInBtn = anim.lastbtns[2].GetComponent<Image>();
 		menu._GPGSSpr = Blanks("SignIn_Off", "SignIn_On");

@@ -3,11 +3,12 @@ using System;
 using System.Globalization;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 public static class Program
 {
-	const string Help = "click NAME | call OBJECT METHOD [ARG] | wait SECONDS | hold KEY SECONDS | touch NAME|X Y SECONDS | slide NAME VALUE | move OBJECT X Y Z | screen | help | quit";
+	const string Help = "click NAME | call OBJECT METHOD [ARG] | wait SECONDS | hold KEY SECONDS | touch NAME|X Y [NAME|X Y] SECONDS | slide NAME VALUE | move OBJECT X Y Z | look OBJECT | screen | help | quit";
 
 	// What `call` reaches: the messages from the Android side and the methods the scenes bind that no
 	// named button holds. Nothing else: purchases and sign-in answer only their services.
@@ -15,7 +16,7 @@ public static class Program
 		"GameConfigs2015.onPromoCode", "GameConfigs2015.myreferrer", "GameConfigs2015.OnEmail", "GameConfigs2015.OnRateClicked",
 		"GameConfigs2015.OnNoAdsMessageOkay", "GameConfigs2015.fbdone", "GameConfigs2015.setMoreGames", "GameConfigs2015.onMenuPageAdEvent",
 		"ExitPageImage.AfterClick", "ExitPageImage.moregamesTarget", "ExitPageImage.showMoreGames", "ExitPageImage.Show", "ExitPageImage.Hide",
-		"GamePlayManager.OnShowRatePopUp", "GamePlayManager.CheckForRateOrSharePopUp", "MenupageAnim.reversanim" };
+		"MenupageAnim.reversanim" };
 
 	public static void Boot()
 	{
@@ -45,7 +46,7 @@ public static class Program
 
 	static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
 
-	static void Command(string[] w)
+	public static void Command(string[] w)
 	{
 		if (w.Length == 0)
 			return;
@@ -73,11 +74,22 @@ public static class Program
 			Host.Keys.Remove(key);
 			break;
 		case "touch":
-			Touch t = new Touch();
-			t.position = w.Length > 3 ? new Vector2(F(w[1]), F(w[2])) : Point(w[1]);
-			Host.Touches.Add(t);
-			Host.Run(F(w[w.Length - 1]));
+			// one finger, also the mouse, from one point to the other over the seconds
+			int at = 1;
+			Vector2 from = Where(w, ref at), to = at < w.Length - 1 ? Where(w, ref at) : from;
+			int frames = (int)Math.Ceiling(F(w[at]) * 60 - 0.001f);
+			Host.MouseHeld = true;
+			for (int k = 0; k < frames; k++)
+			{
+				Touch t = new Touch();
+				t.position = Vector3.Lerp(from, to, frames > 1 ? k / (frames - 1f) : 1f);
+				Host.Touches.Clear();
+				Host.Touches.Add(t);
+				Host.MousePosition = t.position;
+				Host.Step();
+			}
 			Host.Touches.Clear();
+			Host.MouseHeld = false;
 			break;
 		case "slide":
 			GameObject.Find(w[1]).GetComponent<Slider>().value = F(w[2]);
@@ -85,6 +97,11 @@ public static class Program
 		case "move":
 			GameObject.Find(w[1]).transform.position = new Vector3(F(w[2]), F(w[3]), F(w[4]));
 			break;
+		case "look":
+			Transform o = GameObject.Find(w[1]).transform;
+			Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: at {1:0.##} {2:0.##} {3:0.##}, turned {4:0.#} {5:0.#} {6:0.#}, scale {7:0.##} {8:0.##} {9:0.##}", w[1],
+				o.position.x, o.position.y, o.position.z, o.localEulerAngles.x, o.localEulerAngles.y, o.localEulerAngles.z, o.localScale.x, o.localScale.y, o.localScale.z));
+			return;
 		case "screen":
 			Console.WriteLine(Host.Screen());
 			return;
@@ -95,18 +112,52 @@ public static class Program
 		Host.Step();
 	}
 
-	// A button bound through its onClick (the crane's Lift, Drop, Reset, the tutorial's OK) answers only while
-	// interactable; the others are the loaded scene's handler's OnButtonClick(name).
+	// A press on the button NAME that a player sees (Host.Shown, its image on): its pointer handlers get down and up,
+	// then, while it is enabled and interactable, its own binding (the crane's Lift, Drop, Reset, the tutorial's OK)
+	// or else the loaded scene's handler's OnButtonClick(name). A name that no object has (the back key) goes to the handler.
 	static void Click(string name)
 	{
-		GameObject go = GameObject.Find(name);
-		Button b = go != null ? go.GetComponent<Button>() : null;
-		if (b == null || b.onClick.GetPersistentEventCount() == 0)
+		GameObject[] seen = Host.Shown(name);
+		if (seen == null)
+		{
 			Call(null, "OnButtonClick", name);
-		else if (b.interactable)
-			b.onClick.Invoke();
-		else
+			return;
+		}
+		seen = Array.FindAll(seen, g => g.GetComponent<Image>() == null || g.GetComponent<Image>().enabled);
+		GameObject go = Array.Find(seen, Usable) ?? (seen.Length > 0 ? seen[0] : null);
+		if (go == null)
+		{
+			Console.WriteLine("! " + name + " is not on screen");
+			return;
+		}
+		PointerEventData e = new PointerEventData(null);
+		foreach (IPointerDownHandler h in go.GetComponents<IPointerDownHandler>())
+			h.OnPointerDown(e);
+		foreach (IPointerUpHandler h in go.GetComponents<IPointerUpHandler>())
+			h.OnPointerUp(e);
+		Button b = go.GetComponent<Button>();
+		if (!Usable(go))
 			Console.WriteLine("! " + name + " is disabled");
+		else if (b.onClick.GetPersistentEventCount() == 0)
+			Call(null, "OnButtonClick", name);
+		else
+			b.onClick.Invoke();
+	}
+
+	static bool Usable(GameObject go)
+	{
+		Button b = go.GetComponent<Button>();
+		return b != null && b.enabled && b.interactable;
+	}
+
+	// A point of `touch`: NAME, or X Y.
+	static Vector2 Where(string[] w, ref int at)
+	{
+		float x;
+		if (!float.TryParse(w[at], NumberStyles.Float, CultureInfo.InvariantCulture, out x))
+			return Point(w[at++]);
+		at += 2;
+		return new Vector2(x, F(w[at - 1]));
 	}
 
 	// The screen point of the named object (an on-screen control) in the first enabled camera that has it in view.

@@ -50,6 +50,11 @@ public static class SelectionScenes
 			SelectionTrainScript train = Add<SelectionTrainScript>(names[i], h._CenterRotatingBase.gameObject);
 			train.TrainFrontViewCameraPos = Go("FrontViewCameraPos", train.gameObject).transform;
 			train.TrainEngineTarget = Go("EngineTarget", train.gameObject).transform;
+			// a tap bounces the train model; the first one may be dragged about
+			train.gameObject.AddComponent<BoxCollider>().size = new Vector3(3f, 3f, 10f);
+			train.gameObject.AddComponent<OnMouseDownEffect>().scale = true;
+			if (i == 0)
+				train.gameObject.AddComponent<DragDrop>();
 			h.Trains[i] = train.gameObject;
 			h._selectionTrainScrs[i] = train;
 		}

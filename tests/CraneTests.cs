@@ -110,6 +110,9 @@ public class CraneTests
 		Assert.Equal(eGAME_STATE.GamePlay, GlobalVariables.mGameState);
 		Assert.True(CheckGoodsFall.Instance.isTrainStart);
 		Assert.False(CraneUI);
+		LevelPlay.Do("click Lift");
+		Host.Run(1f);
+		Assert.Equal(2.5f, Arm, 1);
 		Assert.False(Camera.main.GetComponent<CraneCameraControl>().enabled);
 		Assert.True(CameraSmoothFollowWithRotation.Instance.enabled);
 		Assert.Equal(e_CAMERA_MODE.FreeHandView, GlobalVariables.mCameraMode);

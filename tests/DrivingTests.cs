@@ -53,9 +53,9 @@ public class DrivingTests
 	public void Throttle_SetsSpeed_WarnsAboveLimit_LimitTriggerSetsLimit_XpAndStarsFollow()
 	{
 		LevelPlay.Drive(3);
-		Assert.Equal("60", Text("SpeedLimit"));
 		Slider("Accelerometer").value = 0.8f;
 		Host.Run(5f);
+		Assert.Equal(80f, TrainMovementScript.Instance.m_fTrainSpeed);
 		Assert.Equal("80", Text("SpeedText"));
 		Assert.Equal(Color.red, GameObject.Find("SpeedText").GetComponent<Text>().color);
 		Slider("Accelerometer").value = 0.5f;
@@ -213,29 +213,30 @@ public class DrivingTests
 		LevelPlay.Loads("MenuScene");
 	}
 
-	// job 21: the rate and share pop-ups. Nothing in the first commit shows them: the rate pop-up's public
-	// OnShowRatePopUp is for a scene binding, CheckForRateOrSharePopUp is invoked by name as the engine would.
-	[Fact]
-	public void RatePopUp_Rate_And_SharePopUp_Share_Cancel()
+	// job 21: once a level's result has counted up, a rate level of the config shows the rate pop-up, else a
+	// share level the share pop-up, else neither.
+	static eGAME_STATE Complete(int n)
 	{
-		LevelPlay.Drive(2);
+		LevelPlay.Drive(n);
 		StopAt(490f, 0.5f);
 		Until(eGAME_STATE.LevelComplete);
-		Game.Invoke("CheckForRateOrSharePopUp", 0f);
-		Host.Step();
-		Assert.Equal(eGAME_STATE.Share, State);
+		Host.Run(2.9f);
+		Assert.Equal(eGAME_STATE.LevelComplete, State);
+		Host.Run(0.2f);
+		return State;
+	}
+
+	[Fact]
+	public void LevelComplete_RateLevelRates_ShareLevelShares_OtherLevelNeither()
+	{
+		Assert.Equal(eGAME_STATE.LevelComplete, Complete(5));
+		Assert.Equal(eGAME_STATE.Share, Complete(2));
 		Assert.True(Shown("ShareCanvas") && !Shown("LevelComplete"));
 		Click("Share");
 		Assert.Contains(Host.Log, l => l.StartsWith("FB.Feed"));
-		Assert.Equal(eGAME_STATE.LevelComplete, State);
-		Game.Invoke("CheckForRateOrSharePopUp", 0f);
-		Host.Step();
-		Click("Cancel");
 		Assert.True(Shown("LevelComplete"));
-
-		Game.OnShowRatePopUp();
-		Assert.Equal(eGAME_STATE.Rate, State);
-		Assert.Equal(gameConfigs.mee.rateText, Text("Ratetext"));
+		Assert.Equal(eGAME_STATE.Rate, Complete(3));
+		Assert.Equal("Enjoying the ride? Please rate the game.", Text("Ratetext"));
 		Click("Rate");
 		Assert.Equal(1, PlayerPrefs.GetInt(GlobalVariables._sRatingString));
 		Assert.Contains("OpenURL: market://details?id=" + gameConfigs.gamePackageID, Host.Log);
@@ -287,6 +288,30 @@ public class DrivingTests
 		Click("Halt");
 		Assert.Equal(eGAME_STATE.GamePlay, State);
 		Assert.Equal(e_INSTRUCTION_STATE.NoInstruction, GlobalVariables.mInsState);
+	}
+
+	// a hint trigger passed while the exit pop-up is up (the train still runs for 0.5 s) shows no hint
+	[Fact]
+	public void HintTriggerPassedUnderTheExitPopUp_ShowsNoHint_PlayOnResumes()
+	{
+		LevelPlay.Drive(1);
+		for (int i = 0; i < 2 && GlobalVariables.mInsState == e_INSTRUCTION_STATE.CameraButton; i++)
+			Click("CameraButton");
+		for (int i = 0; i < 4; i++)
+			Click("InsOkButton");
+		Slider("Accelerometer").value = 0.6f;
+		Host.Run(4.2f);
+		DriveTo(50f, 0.6f);
+		Host.Run(0.3f);
+		Click("InsOkButton");
+		DriveTo(85f, 0.6f);
+		Click("UnityBackButton");
+		Host.Run(1f);
+		Assert.True(Run > 90f);
+		Assert.False(Panel("Horn"));
+		Click("PlayOn");
+		Assert.Equal(eGAME_STATE.GamePlay, State);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	// the rules

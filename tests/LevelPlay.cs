@@ -47,6 +47,12 @@ public static class LevelPlay
 		Host.Keys.Remove(KeyCode.LeftArrow);
 	}
 
+	// A command typed into the start.
+	public static void Do(string line)
+	{
+		Program.Command(line.Split(' '));
+	}
+
 	// Both: level n, driving.
 	public static void Drive(int n)
 	{

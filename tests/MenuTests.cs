@@ -149,7 +149,7 @@ public class MenuTests
 		Click("RemoveAds");
 		Assert.True(Logged("GoogleIAB.purchaseProduct(" + InAppPurchaseManager.noAdsSku + ")"));
 		Click("SignIn");
-		Assert.True(Logged("PlayGameServices.authenticate"));
+		Assert.Single(Host.Log, l => l == "PlayGameServices.authenticate");
 		PlayGameServices.signInForTest("player");
 		Click("Leaderboard");
 		Assert.True(Logged("PlayGameServices.showLeaderboard(" + GSConfig.LeaderBoardID + ")"));

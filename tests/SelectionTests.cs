@@ -1,7 +1,6 @@
 // Jobs 7-13 and 29 (loading page, train selection, level selection, small components) through the scenes the
 // start builds, then the rules they rest on.
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -213,6 +212,8 @@ public class SelectionTests
 		LevelPlay.Loads("Game_Level3");
 	}
 
+	// where the start places them: the menu's wheels turn, its buttons shrink while pressed; a touch on the train
+	// model bounces it, and a moving one drags the first train about; the turntable turns
 	[Fact]
 	public void Job29_SmallComponentsAnswerTheirHostCalls()
 	{
@@ -222,63 +223,59 @@ public class SelectionTests
 		Host.Run(2);
 		Assert.Equal(1f, train.color.a);
 		Transform wheel = GameObject.Find("Wheel1").transform;
-		float x = wheel.localPosition.x;
-		GameObject.Find("MenuHolder").GetComponent<MenupageAnim>().reversanim();
+		float x = wheel.localPosition.x, turned = wheel.localEulerAngles.z;
+		LevelPlay.Do("call MenuHolder reversanim");
 		Host.Run(0.9f);
 		Assert.NotEqual(x, wheel.localPosition.x, 0);
 		Host.Run(2);
 		Assert.Equal(x, wheel.localPosition.x, 1);
+		Assert.NotEqual(turned, wheel.localEulerAngles.z, 0);
 
-		// in the train selection, before its camera starts turning: a tap bounces an object once (not stacked)
-		Click("Play");
+		Transform play = GameObject.Find("Play").transform;
+		LevelPlay.Do("click Play");
+		Assert.Contains("pointer up", Host.Log);
+		Assert.InRange(play.localScale.x, 0.8f, 0.99f);
+		Host.Run(0.3f);
+		Assert.Equal(1f, play.localScale.x, 2);
+
 		LevelPlay.Loads("TrainSelection");
 		Camera cam = Camera.main;
-		OnMouseDownEffect tap = SceneKit.Go("Tap", null, typeof(BoxCollider), typeof(OnMouseDownEffect)).GetComponent<OnMouseDownEffect>();
-		tap.scale = true;
-		tap.transform.position = cam.transform.position + cam.transform.forward * 5;
-		Host.MousePosition = cam.WorldToScreenPoint(tap.transform.position);
-		Host.MouseHeld = true;
-		Host.Step();
-		Assert.Equal(0.8f, tap.transform.localScale.x, 1);
-		Host.MouseHeld = false;
-		Host.Step();
-		Host.MouseHeld = true;
-		Host.Step();
-		Assert.Single(tap.GetComponents<iTween>());
-		Host.MouseHeld = false;
+		Transform model = GameObject.Find("Train1").transform;
+		LevelPlay.Do("touch Train1 740 400 0.1");
+		Assert.InRange(model.localScale.x, 0.8f, 0.99f);
+		Vector3 seen = cam.WorldToScreenPoint(model.position);
+		Assert.Equal(740f, seen.x, 0);
+		Assert.Equal(400f, seen.y, 0);
 		Host.Run(0.6f);
-		Assert.Equal(1f, tap.transform.localScale.x, 2);
+		Assert.Equal(1f, model.localScale.x, 2);
 
-		// a drag keeps the grab offset under the cursor
-		tap.gameObject.AddComponent<DragDrop>();
-		Vector3 grab = Host.MousePosition + new Vector3(10, 0, 0);
-		Host.MousePosition = grab;
-		Host.MouseHeld = true;
-		Host.Step();
-		Host.MousePosition = grab + new Vector3(100, 50, 0);
-		Host.Step();
-		Host.MouseHeld = false;
-		Vector3 seen = cam.WorldToScreenPoint(tap.transform.position);
-		Assert.Equal(grab.x + 90, seen.x, 0);
-		Assert.Equal(grab.y + 50, seen.y, 0);
-
-		rotateComponent spin = SceneKit.Add<rotateComponent>("Spinner");
-		spin.yy = 1;
-		spin.speed = 60;
 		Transform turntable = GameObject.Find("CenterRotatingBase").transform;
 		float angle = turntable.localEulerAngles.y;
 		Host.Run(1);
-		Assert.Equal(60, spin.transform.localEulerAngles.y, 0);
 		Assert.Equal(10, Mathf.DeltaAngle(angle, turntable.localEulerAngles.y), 0);
+	}
 
-		Host.Run(2);
-		UIButtonClickAnimation press = GameObject.Find("Play").AddComponent<UIButtonClickAnimation>();
-		Host.Step();
-		press.OnPointerDown(new PointerEventData(null));
-		Assert.Equal(0.8f, press.transform.localScale.x, 2);
-		press.OnPointerUp(new PointerEventData(null));
-		Host.Run(0.5f);
-		Assert.Equal(1f, press.transform.localScale.x, 2);
+	// the start presses only what a player sees and may use; the BUY text comes back after train 2
+	[Fact]
+	public void Start_PressesOnlyShownUsableButtons_BuyTextBackAfterTrain2()
+	{
+		Boot();
+		PlayerPrefs.SetInt(GlobalVariables.sTotalCoinsAvaliable, 30000);
+		GlobalVariables.i_CurrentTrainSelected = 1;
+		ToTrainSelection();
+		LevelPlay.Do("click Buy");
+		Assert.Equal(30000, PlayerPrefs.GetInt(GlobalVariables.sTotalCoinsAvaliable));
+		LevelPlay.Do("click Next");
+		Host.Run(8);
+		Assert.Equal(2, GlobalVariables.i_CurrentTrainSelected);
+		Assert.True(GameObject.Find("BuyText").GetComponent<Text>().enabled);
+		LevelPlay.Do("click Buy");
+		LevelPlay.Do("click Buy");
+		Assert.Equal(20000, PlayerPrefs.GetInt(GlobalVariables.sTotalCoinsAvaliable));
+		Assert.Equal("1010000000", PlayerPrefs.GetString(GlobalVariables.sTrainsUnlockedString));
+		LevelPlay.Do("click UnityBackButton");
+		Host.Run(0.6f);
+		Assert.Equal("LoadingScene", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The game's calls to the outside (ads, billing, sign-in, sharing, more games, promo codes, exit),
+/// The game's calls to the outside (ads, billing, sharing, more games, promo codes, exit),
 /// kept across scenes. A purchase asked here answers its callback when it succeeds.
 /// </summary>
 public class ExternalInterfaceHandler : MonoBehaviour
@@ -32,9 +32,6 @@ public class ExternalInterfaceHandler : MonoBehaviour
 		case eBUTTON_CALL_STATE.ShowPopUpAds:
 		case eBUTTON_CALL_STATE.ShowFullScreenAds:
 			_CBMessages.showInterstitial();
-			break;
-		case eBUTTON_CALL_STATE.SignIn:
-			AdsManager.mee.Authenticate();
 			break;
 		case eBUTTON_CALL_STATE.RemoveAds:
 			Purchase(_state, InAppPurchaseManager.noAdsSku, _callBack);

@@ -997,6 +997,8 @@ public class GamePlayManager : MonoBehaviour
             PlayerPrefs.SetInt("TotalLevelsToUnlock", GlobalVariables.iNextLevelToUnlock);
         EnabledLevelCompletePopUp();
         Invoke("lcadd", gameConfigs.LcAdDelay);
+        // once the result has counted up
+        Invoke("CheckForRateOrSharePopUp", 3f);
     }
     void lcadd()
     {
@@ -1378,13 +1380,19 @@ public class GamePlayManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The share popup appears only on the seven configured share levels.
+    /// The rate popup appears on the config's rate levels; else the share popup, only on the seven
+    /// configured share levels.
     /// </summary>
     void CheckForRateOrSharePopUp()
     {
         showAch();
         int _tempLevelCount = GlobalVariables.iCurrentLevel;
         print("CurrentLEvel  " + _tempLevelCount);
+        if (GameConfigs2015.RateLevels_ex.Contains(_tempLevelCount))
+        {
+            OnShowRatePopUp();
+            return;
+        }
         if (_tempLevelCount == GlobalVariables.iShareLevel1 || _tempLevelCount == GlobalVariables.iShareLevel2 || _tempLevelCount == GlobalVariables.iShareLevel3 || _tempLevelCount == GlobalVariables.iShareLevel4 || _tempLevelCount == GlobalVariables.iShareLevel5 || _tempLevelCount == GlobalVariables.iShareLevel6 || _tempLevelCount == GlobalVariables.iShareLevel7)
         {
             OnSharePopUp();

@@ -49,7 +49,7 @@ public class TrainMovementScript : MonoBehaviour {
 	{
 		GamePlayManager gm = GamePlayManager.Instance;
 		InstructionTriggerScript ins = other.GetComponent<InstructionTriggerScript>();
-		if (ins && ins.mTriggerState != e_INSTRUCTION_TRIGGER.NoTrigger)
+		if (ins && ins.mTriggerState != e_INSTRUCTION_TRIGGER.NoTrigger && GlobalVariables.mGameState == eGAME_STATE.GamePlay)
 		{
 			gm.SetInstructionVisibleOnTrigger(mInstructionOfTrigger[(int)ins.mTriggerState]);
 		}

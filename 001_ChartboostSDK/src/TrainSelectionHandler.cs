@@ -818,6 +818,7 @@ public class TrainSelectionHandler : MonoBehaviour
         else
         {
 			_gBuyButton.enabled = true;
+			_gBuyText.enabled = true;
 			_gPriceTag.enabled = true;
 			_gPlayButton.enabled = false;
 			_gPlayButton.gameObject.GetComponent<Button>().interactable = false;

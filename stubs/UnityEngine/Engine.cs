@@ -340,6 +340,17 @@ namespace UnityEngine
 			GameObject.Walk(go, g => { g.asset = true; Engine.objects.Remove(g); return true; });
 			return go;
 		}
+		// The objects of that name that a player sees, as Screen() decides: active, under no disabled canvas. Null when no object has it.
+		public static GameObject[] Shown(string name)
+		{
+			var all = Engine.Live().Where(g => g.name == name).ToArray();
+			return all.Length == 0 ? null : all.Where(Seen).ToArray();
+		}
+		static bool Seen(GameObject g)
+		{
+			for (var t = g.transform; t != null; t = t.p) { var cv = t.gameObject.GetComponent<Canvas>(); if (cv != null && !cv.enabled) return false; }
+			return g.activeInHierarchy;
+		}
 		public static string Screen()
 		{
 			var sb = new System.Text.StringBuilder();
