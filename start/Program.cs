@@ -77,7 +77,7 @@ public static class Program
 			// one finger, also the mouse, from one point to the other over the seconds
 			int at = 1;
 			Vector2 from = Where(w, ref at), to = at < w.Length - 1 ? Where(w, ref at) : from;
-			int frames = (int)Math.Ceiling(F(w[at]) * 60 - 0.001f);
+			int frames = Host.Frames(F(w[at]));
 			Host.MouseHeld = true;
 			for (int k = 0; k < frames; k++)
 			{

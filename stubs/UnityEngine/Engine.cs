@@ -334,7 +334,9 @@ namespace UnityEngine
 		public static void RegisterScene(string name, Action build) => Engine.scenes[name] = build;
 		public static void Reset() => Engine.Reset();
 		public static void Step(float dt = 1f / 60f) => Engine.Step(dt);
-		public static void Run(float seconds) { for (int n = (int)Math.Ceiling(seconds * 60 - 0.001f); n > 0; n--) Engine.Step(1f / 60f); }
+		public static void Run(float seconds) { for (int n = Frames(seconds); n > 0; n--) Engine.Step(1f / 60f); }
+		// How many frames (at 60 a second) make that many seconds.
+		public static int Frames(float seconds) => (int)Math.Ceiling(seconds * 60 - 0.001f);
 		public static GameObject Prefab(GameObject go)
 		{
 			GameObject.Walk(go, g => { g.asset = true; Engine.objects.Remove(g); return true; });
@@ -359,9 +361,7 @@ namespace UnityEngine
 		}
 		static void Show(GameObject g, int indent, System.Text.StringBuilder sb)
 		{
-			if (!g.activeInHierarchy) return;
-			var cv = g.GetComponent<Canvas>();
-			if (cv != null && !cv.enabled) return;
+			if (!Seen(g)) return;
 			var parts = new List<string>();
 			foreach (var c in g.comps)
 				switch (c)
