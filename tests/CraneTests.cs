@@ -166,6 +166,8 @@ public class CraneTests
 		Click("OK");
 		Hold(KeyCode.RightArrow, 0.3f);
 		Assert.Equal(2, CraneInstruction.Instance.helpCount);
+		Host.Run(1f);
+		Assert.True(CraneInstruction.Instance.HandImg.activeSelf);
 		Touch("Right", 0.3f);
 		Assert.Equal(30f, Yaw, 0);
 		Hold(KeyCode.UpArrow, 0.3f);

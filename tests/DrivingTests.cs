@@ -218,7 +218,7 @@ public class DrivingTests
 	static eGAME_STATE Complete(int n)
 	{
 		LevelPlay.Drive(n);
-		StopAt(490f, 0.5f);
+		StopAt(490f, 0.6f);
 		Until(eGAME_STATE.LevelComplete);
 		Host.Run(2.9f);
 		Assert.Equal(eGAME_STATE.LevelComplete, State);
@@ -230,6 +230,8 @@ public class DrivingTests
 	public void LevelComplete_RateLevelRates_ShareLevelShares_OtherLevelNeither()
 	{
 		Assert.Equal(eGAME_STATE.LevelComplete, Complete(5));
+		// under 100 XP the result still counts up to it
+		Assert.Equal(XP.ToString(), Text("LC_XPEarned"));
 		Assert.Equal(eGAME_STATE.Share, Complete(2));
 		Assert.True(Shown("ShareCanvas") && !Shown("LevelComplete"));
 		Click("Share");

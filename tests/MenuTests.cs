@@ -133,6 +133,7 @@ public class MenuTests
 		Assert.Equal(eMENU_STATE.Menu, GlobalVariables.mMenuState);
 		Assert.False(Seen("PlayOn:"));
 		Assert.True(Seen("Play: "));
+		Assert.False(Logged("Quit"));
 		Click("UnityBackButton", 1.1f);
 		Host.Log.Clear();
 		Click("Exit");
@@ -314,6 +315,17 @@ public class MenuTests
 		Assert.True(Logged("OpenURL: market://details?id=com.example.newgame&referrer=TrainSim2016_2lives"));
 		Assert.False(GameConfigs2015.cliamNow());
 		Assert.True(Logged(Jar + "jarToast(Install Game to claim Lives.)"));
+		// a failed image download is tried again after a pause, not at once
+		string img = GameConfigs2015.DownLoadFreegameImg;
+		GameConfigs2015.FreeDownloaadGamePic = null;
+		GameConfigs2015.DownLoadFreegameImg = "data/images/none.png";
+		GameConfigs2015.mee.StartCoroutine(GameConfigs2015.DownloadGameImage());
+		Host.Run(1f);
+		GameConfigs2015.DownLoadFreegameImg = img;
+		Host.Run(1f);
+		Assert.Null(GameConfigs2015.FreeDownloaadGamePic);
+		Host.Run(4f);
+		Assert.NotNull(GameConfigs2015.FreeDownloaadGamePic);
 	}
 
 	[Fact]
@@ -334,6 +346,11 @@ public class MenuTests
 		page.ExitNo();
 		Host.Run(0.3f);
 		Assert.True(GameObject.Find("MenuPageHandler").GetComponent<Canvas>().enabled);
+		// hidden again in a new scene: only that scene's canvases are kept
+		Application.LoadLevel("MenuScene");
+		Host.Step();
+		page.Hide();
+		Assert.DoesNotContain(page._canvas, c => c == null);
 		page.ExitYes();
 		Assert.True(Logged("Quit"));
 	}

@@ -74,6 +74,8 @@ public class SelectionTests
 		Host.Run(2);
 		Assert.Equal(new[] { "Royal Chugger", "COAL", "1800MM", "750KW", "Selected" }, Details());
 		Assert.True(Usable("Play"));
+		// Prev at the first train stays there and leaves the clicks working
+		Browse("Prev");
 		Browse("Next");
 		Browse("Next");
 		Assert.Equal(new[] { "Bullet Breeze", "COAL", "1625MM", "910KW", "10,000" }, Details());
@@ -224,11 +226,13 @@ public class SelectionTests
 		Assert.Equal(1f, train.color.a);
 		Transform wheel = GameObject.Find("Wheel1").transform;
 		float x = wheel.localPosition.x, turned = wheel.localEulerAngles.z;
+		float y = GameObject.Find("Play").transform.localPosition.y;
 		LevelPlay.Do("call MenuHolder reversanim");
 		Host.Run(0.9f);
 		Assert.NotEqual(x, wheel.localPosition.x, 0);
 		Host.Run(2);
 		Assert.Equal(x, wheel.localPosition.x, 1);
+		Assert.Equal(y, GameObject.Find("Play").transform.localPosition.y, 1);
 		Assert.NotEqual(turned, wheel.localEulerAngles.z, 0);
 
 		Transform play = GameObject.Find("Play").transform;

@@ -92,8 +92,8 @@ public class CranePhysics : MonoBehaviour {
                 transform.Translate(Vector3.back * 5 * Time.smoothDeltaTime);
                 if(CraneInstruction.Instance)
                 {
-                    // Moving forward hides the hand hint only at help step 3; turning hides it at
-                    // any step.
+                    // Each key hides the hand hint only at its own help step: forward at 3, right at
+                    // 1, left at 4.
                     if(CraneInstruction.Instance.helpCount == 3)
                     {
                         if (CraneInstruction.Instance.HandImg)
@@ -117,7 +117,7 @@ public class CranePhysics : MonoBehaviour {
                 MachineBase.transform.Rotate(100 * Vector3.up * Time.smoothDeltaTime);
                 if (CraneInstruction.Instance)
                 {
-                    if (CraneInstruction.Instance.HandImg)
+                    if (CraneInstruction.Instance.HandImg && CraneInstruction.Instance.helpCount == 1)
                     {
                         if (CraneInstruction.Instance.HandImg.activeSelf)
                         {
@@ -131,7 +131,7 @@ public class CranePhysics : MonoBehaviour {
                 MachineBase.transform.Rotate(100 * Vector3.down * Time.smoothDeltaTime);
                 if (CraneInstruction.Instance)
                 {
-                    if (CraneInstruction.Instance.HandImg)
+                    if (CraneInstruction.Instance.HandImg && CraneInstruction.Instance.helpCount == 4)
                     {
                         if (CraneInstruction.Instance.HandImg.activeSelf)
                         {

@@ -220,14 +220,14 @@ public class GamePlayManager : MonoBehaviour
 
     /// <summary>
     /// Counts the shown XP and coins up toward their totals in steps of total /
-    /// _fValIncrementSpeed. The last step is clamped to the total. Example: 1250 XP moves 12 per
-    /// frame and ends on exactly 1250.
+    /// _fValIncrementSpeed, at least 1. The last step is clamped to the total. Example: 1250 XP
+    /// moves 12 per frame and ends on exactly 1250.
     /// </summary>
     void LevelCompleteUpdate()
     {
         if (xpToDisplay < mi_XPPoint)
         {
-            xpToDisplay = xpToDisplay + (int)(mi_XPPoint / _fValIncrementSpeed);
+            xpToDisplay = xpToDisplay + Mathf.Max(1, (int)(mi_XPPoint / _fValIncrementSpeed));
             if (xpToDisplay > mi_XPPoint)
             {
                 xpToDisplay = mi_XPPoint;
@@ -236,7 +236,7 @@ public class GamePlayManager : MonoBehaviour
         }
         if (rewardsToDisplay < coinsColledted)
         {
-            rewardsToDisplay = rewardsToDisplay + (int)(coinsColledted / _fValIncrementSpeed);
+            rewardsToDisplay = rewardsToDisplay + Mathf.Max(1, (int)(coinsColledted / _fValIncrementSpeed));
             if (rewardsToDisplay > coinsColledted)
             {
                 rewardsToDisplay = coinsColledted;

@@ -19,7 +19,7 @@ public class MenupageAnim : MonoBehaviour {
     public GameObject[] Stars;
     public GameObject[] lastbtns;
     /// <summary>
-    /// Delay is never reset, so every call continues from where the last stagger ended.
+    /// The stagger's next delay; reversanim starts it again from 0.25.
     /// </summary>
     float Delay = 0.25f;
    
@@ -80,6 +80,7 @@ public class MenupageAnim : MonoBehaviour {
     /// </summary>
     public void reversanim ()
     {
+        Delay = 0.25f;
     iTween.ScaleTo(Title, iTween.Hash("y",1,"time",1,"delay",0.25f, "easeType", iTween.EaseType.easeInOutExpo, "islocal", true));
         iTween.ScaleTo(Strip, iTween.Hash("y", 1.2f, "time", 1, "delay", 0.45f, "easeType", iTween.EaseType.easeInOutExpo, "islocal", true));
         iTween.ScaleTo(Frame, iTween.Hash("y", 0.87f, "time", 1, "delay", 0.45f, "easeType", iTween.EaseType.easeInOutExpo, "islocal", true));

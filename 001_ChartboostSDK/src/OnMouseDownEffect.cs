@@ -23,6 +23,6 @@ public class OnMouseDownEffect : MonoBehaviour {
 		if(fade == true)
 			iTween.FadeFrom(gameObject, iTween.Hash("a",0.5f, "time",0.5f));
 		if(posY == true)
-			iTween.MoveFrom(gameObject, iTween.Hash("y", gameObject.transform.localPosition.y -0.1f, "time",0.5f));
+			iTween.MoveFrom(gameObject, iTween.Hash("y", gameObject.transform.localPosition.y -0.1f, "time",0.5f, "islocal",true));
 	}
 }

@@ -189,7 +189,8 @@ public class TrainSelectionHandler : MonoBehaviour
             case eMENU_STATE.TrainSelection:
                 {
                     // mMenuState is parked at LevelSelection here so that repeated clicks are
-                    // dropped until SetButtonvisibilityInStart restores TrainSelection.
+                    // dropped until SetButtonvisibilityInStart, or the clamp at either end,
+                    // restores TrainSelection.
                     if (_btnName == "Next")
                     {
 						StartCoroutine(EnableAlpha());
@@ -415,7 +416,7 @@ public class TrainSelectionHandler : MonoBehaviour
             PlayerPrefs.SetInt(GlobalVariables.sTotalCoinsAvaliable,coins);
             SetCoinAndStarData();
         }
-		if(GlobalVariables.mMenuState == eMENU_STATE.Shop){
+		if(GlobalVariables.mMenuState == eMENU_STATE.Store){
 			OnShopclose();
 		}
     }
@@ -545,7 +546,7 @@ public class TrainSelectionHandler : MonoBehaviour
     }
     int multiplyVal = 1;
     /// <summary>
-    /// Steps back one train and clamps at 0. At the first train, nothing else happens.
+    /// Steps back one train and clamps at 0. At the first train, only the clicks come back.
     /// </summary>
     void OnPrevClick()
     {
@@ -553,6 +554,7 @@ public class TrainSelectionHandler : MonoBehaviour
         if (GlobalVariables.i_CurrentTrainSelected < 0)
         {
             GlobalVariables.i_CurrentTrainSelected = 0;
+            GlobalVariables.mMenuState = eMENU_STATE.TrainSelection;
             return;
         }
 		HideAllTrains ();
@@ -576,8 +578,8 @@ public class TrainSelectionHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// Steps forward one train and clamps at the last index, returning early without other changes
-    /// when already there.
+    /// Steps forward one train and clamps at the last index, returning early with only the clicks
+    /// brought back when already there.
     /// </summary>
     void OnNextClick()
     {
@@ -585,6 +587,7 @@ public class TrainSelectionHandler : MonoBehaviour
         if (GlobalVariables.i_CurrentTrainSelected >= GlobalVariables.iTotalTrainsAvalaiable)
         {
             GlobalVariables.i_CurrentTrainSelected = GlobalVariables.iTotalTrainsAvalaiable - 1;
+            GlobalVariables.mMenuState = eMENU_STATE.TrainSelection;
             return;
         }
 		HideAllTrains ();

@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Speed is multiplied in once at Start using that frame's delta time, and Update then rotates by
-/// that fixed step every frame.
+/// Speed is multiplied in once at Start, and Update then rotates by that many degrees a second.
 /// </summary>
 public class rotateComponent : MonoBehaviour {
 	
@@ -13,13 +12,13 @@ public class rotateComponent : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		xx=xx*speed*Time.deltaTime;
-		yy=yy*speed*Time.deltaTime;
-		zz=zz*speed*Time.deltaTime;
+		xx=xx*speed;
+		yy=yy*speed;
+		zz=zz*speed;
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		transform.Rotate(xx,yy,zz);
+		transform.Rotate(xx*Time.deltaTime,yy*Time.deltaTime,zz*Time.deltaTime);
 	}
 }

@@ -55,8 +55,9 @@ public class ExitPageImage : MonoBehaviour {
 		if(forImage!=null){
 			if(forImage.error==null){
 				
-				Debug.Log (linkToTryMeImageLink + "  : Exit image loaded.... "+forImage.texture);
-				Sprite spr=Sprite.Create(forImage.texture,new Rect(0,0,forImage.texture.width,forImage.texture.height),Vector2.zero);
+				Texture2D tex=forImage.texture;
+				Debug.Log (linkToTryMeImageLink + "  : Exit image loaded.... "+tex);
+				Sprite spr=Sprite.Create(tex,new Rect(0,0,tex.width,tex.height),Vector2.zero);
 				img.overrideSprite=spr;
 			
 			}
@@ -172,6 +173,7 @@ public class ExitPageImage : MonoBehaviour {
 			gameConfigs.ismoreGamesShowing=!gameConfigs.ismoreGamesShowing;
 		}
 		_cavasref = FindObjectsOfType<Canvas>();
+		_canvas.Clear();
 		for (int i = 0; i < _cavasref.Length; i++) {
 			if(_cavasref[i].name != name)
 			{

@@ -217,6 +217,8 @@ public class GameConfigs2015 : MonoBehaviour
 			if (PlayerPrefs.GetString("sentref", "no") != "yes" && PlayerPrefs.GetString("sentref").Length > 3) {
 				print("devlog referrer GC2015 failed last time trying now..=" + PlayerPrefs.GetString("sentref"));
 				StartCoroutine(referrerstore(PlayerPrefs.GetString("sentref")));
+			} else {
+				processingRef = false;
 			}
 		}
     }
@@ -540,7 +542,7 @@ public class GameConfigs2015 : MonoBehaviour
 		}
 	}
 
-	public static IEnumerator loadMgImage(int index)
+	public static IEnumerator loadMgImage(int index, int tries = 3)
 	{
 		WWW loadpng = new WWW(allMoregamesImgData[index]);
 		yield return loadpng;
@@ -555,15 +557,16 @@ public class GameConfigs2015 : MonoBehaviour
 					     GamePic);
 				}
 				
-		}		else
+		}		else if (tries > 1)
 		{
+			yield return new WaitForSeconds(5f);
 			mee.StartCoroutine(loadMgImage(
-				   index));
+				   index, tries - 1));
 		}
 
 	}
 
-    public static IEnumerator DownloadGameImage()
+    public static IEnumerator DownloadGameImage(int tries = 3)
     {
         WWW loadpng = new WWW(DownLoadFreegameImg);
         yield return loadpng;
@@ -571,9 +574,10 @@ public class GameConfigs2015 : MonoBehaviour
         {
                 FreeDownloaadGamePic = loadpng.texture;
         }
-        else
+        else if (tries > 1)
         {
-            mee.StartCoroutine(DownloadGameImage());
+            yield return new WaitForSeconds(5f);
+            mee.StartCoroutine(DownloadGameImage(tries - 1));
         }
     }
 
