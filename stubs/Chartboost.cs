@@ -1,5 +1,5 @@
 // Plain stand-in for the Chartboost ads plug-in (ChartboostSDK.Chartboost, CBLocation): no ads here;
-// the calls log what they were asked. The plug-in's enums are the first commit's ChartboostSDK/ENUMS.cs.
+// the calls log what they were asked. The plug-in's enums are src/ChartboostSDK/ENUMS.cs.
 using UnityEngine;
 
 namespace ChartboostSDK
