@@ -1,4 +1,4 @@
-// A level's crane phase (jobs 14-16) and the rules it rests on, through the scenes the start builds.
+// A level's crane phase and the rules it rests on, through the scenes the start builds.
 // The crane (start/LevelScenes.cs) starts at z 860 between its blockers at 840 and 870; its arm reaches the
 // wagon's goods trigger when turned left by 56..124 degrees, the goods inside it only while the arm is lowered.
 using UnityEngine;
@@ -38,7 +38,6 @@ public class CraneTests
 		Host.Keys.Remove(key);
 	}
 
-	// job 14
 	[Fact]
 	public void IntroCamera_FliesItsPath_ThenCraneControlsComeOn()
 	{
@@ -58,7 +57,6 @@ public class CraneTests
 		Assert.Contains("Up: image Up", Host.Screen());
 	}
 
-	// job 15
 	[Fact]
 	public void Level1_TutorialHand_FollowsTouchesAndLift_Steps1To5()
 	{
@@ -94,7 +92,6 @@ public class CraneTests
 		Assert.Equal(0, GoodsController.Instance.GoodsCount);
 	}
 
-	// job 16
 	[Fact]
 	public void GoodsLoweredIntoWagon_AreCounted_AllIn_TrainStartsDriving()
 	{

@@ -1,4 +1,4 @@
-// A level's driving phase (jobs 17-22) and the rules it rests on, through the scenes the start builds.
+// A level's driving phase and the rules it rests on, through the scenes the start builds.
 // The track (start/LevelScenes.Driving.cs), in metres run from the start, the train's front 10 further:
 // limit 60 at 0, horn zone 100-200, signal 250 (red on even levels), switch 280-330, static camera 350-420,
 // limit 40 at 450, first station 500-560 with its road blocker at 562.
@@ -48,7 +48,6 @@ public class DrivingTests
 		Until(eGAME_STATE.Station);
 	}
 
-	// job 17
 	[Fact]
 	public void Throttle_SetsSpeed_WarnsAboveLimit_LimitTriggerSetsLimit_XpAndStarsFollow()
 	{
@@ -80,7 +79,6 @@ public class DrivingTests
 		Assert.Equal(xp, XP);
 	}
 
-	// job 18
 	[Fact]
 	public void Horn_Signal_Switch_StaticCamera_CameraButton_Light()
 	{
@@ -123,7 +121,6 @@ public class DrivingTests
 		Assert.False(Train.FindChild("Lights").gameObject.activeSelf);
 	}
 
-	// job 19
 	[Fact]
 	public void StationStop_CompletesLevel_StarsCoinsScoreUnlock_CountsUp_NextLevel()
 	{
@@ -162,7 +159,6 @@ public class DrivingTests
 		LevelPlay.Loads("TrainSelection");
 	}
 
-	// job 20
 	[Fact]
 	public void ExitFromPlay_FailsWithTryAgain_RetryReloadsTheLevel()
 	{
@@ -181,7 +177,6 @@ public class DrivingTests
 		LevelPlay.Loads("Game_Level2");
 	}
 
-	// job 21
 	[Fact]
 	public void Pause_Sound_MoreGames_Resume_ExitPopUpPlayOn_PauseHome()
 	{
@@ -213,7 +208,7 @@ public class DrivingTests
 		LevelPlay.Loads("MenuScene");
 	}
 
-	// job 21: once a level's result has counted up, a rate level of the config shows the rate pop-up, else a
+	// Once a level's result has counted up, a rate level of the config shows the rate pop-up, else a
 	// share level the share pop-up, else neither.
 	static eGAME_STATE Complete(int n)
 	{
@@ -245,7 +240,6 @@ public class DrivingTests
 		LevelPlay.Loads("TrainSelection");
 	}
 
-	// job 22
 	[Fact]
 	public void Level1Tutorial_CameraOkStepsThrottle_StartsTimer_TriggerHintsPauseUntilOk()
 	{

@@ -1,4 +1,4 @@
-// The menu, its store and the services (jobs 1-6 and 23-28), through the scenes the start builds.
+// The menu, its store and the services, through the scenes the start builds.
 using System.Linq;
 using Parse;
 using Prime31;
@@ -33,7 +33,6 @@ public class MenuTests
 	static string Sprite(string name) { return GameObject.Find(name).GetComponent<Image>().sprite.name; }
 	static string[] Unlocked() { return Host.Log.Where(l => l.StartsWith("PlayGameServices.unlockAchievement")).ToArray(); }
 
-	// job 1
 	[Fact]
 	public void Start_LoadsConfig_PlaysIntro_AsksPopUpAd_ShowsStates_TakesClicksAfterIntro()
 	{
@@ -51,7 +50,6 @@ public class MenuTests
 		Assert.Equal("SignIn_Off", Sprite("SignIn"));
 	}
 
-	// job 2
 	[Fact]
 	public void Settings_SoundsToggles_CreditsHideThePage_PromoAsksTheDialog_MenuCloses()
 	{
@@ -75,7 +73,6 @@ public class MenuTests
 		Assert.True(Seen("Play:"));
 	}
 
-	// job 3
 	[Fact]
 	public void Store_OpensPages_UnpaidGrantsNothing_PaidAddsCoinsOrUnlocks_CloseReturns()
 	{
@@ -115,7 +112,6 @@ public class MenuTests
 		Assert.False(Seen("Buy1:"));
 	}
 
-	// job 4
 	[Fact]
 	public void ExitPopUp_BackOpens_ImageOpensItsLink_PlayOnCloses_ExitQuits()
 	{
@@ -140,7 +136,6 @@ public class MenuTests
 		Assert.True(Logged("Quit"));
 	}
 
-	// job 5
 	[Fact]
 	public void MenuButtons_ReachTheirServices()
 	{
@@ -160,7 +155,6 @@ public class MenuTests
 		Assert.Contains("FB.Feed(market://details?id=" + gameConfigs.gamePackageID + ")", Host.Log);
 	}
 
-	// job 6
 	[Fact]
 	public void Play_FadesThenLoadingPageThenTrainSelection()
 	{
@@ -176,7 +170,6 @@ public class MenuTests
 		Assert.Null(GameObject.Find("LoadingWheel"));
 	}
 
-	// job 23
 	[Fact]
 	public void Billing_InventoryAfter5s_StoresEachPrice_AFailedPurchaseAsksAgain()
 	{
@@ -209,7 +202,6 @@ public class MenuTests
 		Assert.True(Seen("UnlockAllTrains:"));
 	}
 
-	// job 24
 	[Fact]
 	public void Achievements_FollowUnlockedLevelsAndStars_CollectedCountIsSaved()
 	{
@@ -233,7 +225,6 @@ public class MenuTests
 		Assert.Equal(new[] { "PlayGameServices.unlockAchievement(" + GSConfig.ACH_11 + ", True)" }, Unlocked());
 	}
 
-	// job 25
 	[Fact]
 	public void PlayGamesSignIn_StoresTheKeyAndShowsSignedIn()
 	{
@@ -260,7 +251,6 @@ public class MenuTests
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("PlayGameServices.show"));
 	}
 
-	// job 26
 	[Fact]
 	public void AndroidMessages_PromoCode_Referrer_Email_Rate()
 	{
@@ -292,7 +282,6 @@ public class MenuTests
 		Assert.Equal(275, Coins);
 	}
 
-	// job 27
 	[Fact]
 	public void MoreGamesFromTheConfig_NewGameOffer_Analytics()
 	{
@@ -355,7 +344,6 @@ public class MenuTests
 		Assert.True(Logged("Quit"));
 	}
 
-	// job 28
 	[Fact]
 	public void Chartboost_CachesOnStart_ShowsOnRequest_OnlyWithAChartboostObject()
 	{

@@ -1,4 +1,4 @@
-// Jobs 7-13 and 29 (loading page, train selection, level selection, small components) through the scenes the
+// The loading page, train selection, level selection and the small components, through the scenes the
 // start builds, then the rules they rest on.
 using UnityEngine;
 using UnityEngine.UI;
@@ -43,7 +43,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void Job7_LoadingPageShowsAFactAndTheLoaderThenLoadsTheScene()
+	public void LoadingPageShowsAFactAndTheLoaderThenLoadsTheScene()
 	{
 		Boot();
 		GlobalVariables.sSceneToBeLoaded = "LevelSelection";
@@ -62,7 +62,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void Job8_ShopOpensOnEntryThenNextAndPrevBrowseTheTrains()
+	public void ShopOpensOnEntryThenNextAndPrevBrowseTheTrains()
 	{
 		Boot();
 		Click("Play");
@@ -88,7 +88,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void Job9_BuyingATrainWithEnoughCoinsUnlocksItAndDeductsTheCost()
+	public void BuyingATrainWithEnoughCoinsUnlocksItAndDeductsTheCost()
 	{
 		Boot();
 		PlayerPrefs.SetInt(GlobalVariables.sTotalCoinsAvaliable, 12000);
@@ -104,7 +104,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void Job10_TheShopHereBrowsesSellsAndClosesAndUnlockAllTrainsUnlocksEveryTrainWhenPaid()
+	public void TheShopHereBrowsesSellsAndClosesAndUnlockAllTrainsUnlocksEveryTrainWhenPaid()
 	{
 		Boot();
 		ToTrainSelection();
@@ -140,7 +140,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void Job11_PlayGoesToLevelSelectionAndBackToTheMenu()
+	public void PlayGoesToLevelSelectionAndBackToTheMenu()
 	{
 		Boot();
 		ToTrainSelection();
@@ -156,7 +156,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void Job12_Train2AsksForFacebookThenSharesOnceWhenUnlocked()
+	public void Train2AsksForFacebookThenSharesOnceWhenUnlocked()
 	{
 		Boot();
 		ToTrainSelection();
@@ -189,7 +189,7 @@ public class SelectionTests
 	}
 
 	[Fact]
-	public void Job13_AnUnlockedLevelPlaysThroughTheLoadingPageALockedOneDoesNotAndBackReturns()
+	public void AnUnlockedLevelPlaysThroughTheLoadingPageALockedOneDoesNotAndBackReturns()
 	{
 		Boot();
 		PlayerPrefs.SetInt(GlobalVariables.sTotalUnlockedLevels, 3);
@@ -217,7 +217,7 @@ public class SelectionTests
 	// where the start places them: the menu's wheels turn, its buttons shrink while pressed; a touch on the train
 	// model bounces it, and a moving one drags the first train about; the turntable turns
 	[Fact]
-	public void Job29_SmallComponentsAnswerTheirHostCalls()
+	public void SmallComponentsAnswerTheirHostCalls()
 	{
 		Boot();
 		Image train = GameObject.Find("Train1").GetComponent<Image>();
