@@ -994,7 +994,7 @@ public class GamePlayManager : MonoBehaviour
             GlobalVariables.iNextLevelToUnlock = GlobalVariables.iTotalLevels;
         }
         if (PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels) < GlobalVariables.iNextLevelToUnlock)
-            PlayerPrefs.SetInt("TotalLevelsToUnlock", GlobalVariables.iNextLevelToUnlock);
+            PlayerPrefs.SetInt(GlobalVariables.sTotalUnlockedLevels, GlobalVariables.iNextLevelToUnlock);
         EnabledLevelCompletePopUp();
         Invoke("lcadd", gameConfigs.LcAdDelay);
         // once the result has counted up

@@ -15,12 +15,12 @@ public class InAppPurchaseManager : MonoBehaviour
 
     void Start()
     {
-        string[] arrrr = new string[3];
-        arrrr[0] = "1";
-        arrrr[1] = "2";
-        arrrr[2] = "3";
+        string[] defaultPrices = new string[3];
+        defaultPrices[0] = "1";
+        defaultPrices[1] = "2";
+        defaultPrices[2] = "3";
 
-        PlayerPrefsX.SetStringArray("pricesArrayKey", arrrr);
+        PlayerPrefsX.SetStringArray(pricesArrayKey, defaultPrices);
 
 
         string publicKey = "your public key from the Android developer portal here";

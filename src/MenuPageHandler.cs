@@ -57,7 +57,7 @@ public class MenuPageHandler : MonoBehaviour
 		//initially make credits invisible
 		isCreditsVisible = false;
 		// get already unlocked levels
-		GlobalVariables.iNextLevelToUnlock = PlayerPrefs.GetInt("TotalLevelsToUnlock", GlobalVariables.iNextLevelToUnlock);
+		GlobalVariables.iNextLevelToUnlock = PlayerPrefs.GetInt(GlobalVariables.sTotalUnlockedLevels, GlobalVariables.iNextLevelToUnlock);
 
 		// update global instance before initialize, so that game holder, in levels page can get this handler
 		Instance = this;

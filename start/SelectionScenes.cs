@@ -41,10 +41,10 @@ public static class SelectionScenes
 
 		// the trains on the turntable, one shown at a time
 		h._CenterRotatingBase = Add<CenterBaseRotation>("CenterRotatingBase").transform;
-		h.Trains = new GameObject[10];
-		h._selectionTrainScrs = new SelectionTrainScript[10];
-		string[] names = new string[10];
-		for (int i = 0; i < 10; i++)
+		h.Trains = new GameObject[GlobalVariables.iTotalTrainsAvalaiable];
+		h._selectionTrainScrs = new SelectionTrainScript[GlobalVariables.iTotalTrainsAvalaiable];
+		string[] names = new string[GlobalVariables.iTotalTrainsAvalaiable];
+		for (int i = 0; i < GlobalVariables.iTotalTrainsAvalaiable; i++)
 		{
 			names[i] = "Train" + (i + 1);
 			SelectionTrainScript train = Add<SelectionTrainScript>(names[i], h._CenterRotatingBase.gameObject);
