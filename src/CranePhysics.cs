@@ -148,8 +148,7 @@ public class CranePhysics : MonoBehaviour {
 				{
 					if (touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary)
 					{					
-						Vector3 tempVec = touch.position;	
-                        ray = CraneUicam.ScreenPointToRay(tempVec);
+                        ray = CraneUicam.ScreenPointToRay(touch.position);
                         // The ray can hit any collider, and the button is chosen only by the name
                         // of the collider hit.
                         if (Physics.Raycast(ray, out hit))

@@ -95,9 +95,9 @@ public class ExitPageImage : MonoBehaviour {
 	
 	public  void moregamesTarget()
 	{
-		string linkToTryMe = GameConfigs2015.allMoregamesLinkData[0];
-		Debug.Log ("exy : "+linkToTryMe);
-		Application.OpenURL(linkToTryMe);
+		string moreGamesLink = GameConfigs2015.allMoregamesLinkData[0];
+		Debug.Log ("exy : "+moreGamesLink);
+		Application.OpenURL(moreGamesLink);
 		
 	}
 	

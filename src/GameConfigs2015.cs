@@ -38,7 +38,7 @@ public class GameConfigs2015 : MonoBehaviour
 	public static bool CSignIn = false;
 	public string PushMessage;
 	public Sprite[] _GPGSSpr;
-	public static string myrefff = string.Empty;
+	public static string receivedReferrer = string.Empty;
 	bool processingRef = false;
 	//for parse
 	
@@ -156,9 +156,9 @@ public class GameConfigs2015 : MonoBehaviour
 		
 	}
 
-	public void PlayerSigned(bool aa)
+	public void PlayerSigned(bool signedIn)
 	{
-		CSignIn = aa;
+		CSignIn = signedIn;
 	}
 	
 	void userSignedOutEvent()
@@ -208,7 +208,7 @@ public class GameConfigs2015 : MonoBehaviour
 		processingRef = true;
 		if (PlayerPrefs.GetString("sentref", "no") != "yes" && myref.Length > 2) {
 			print("devlog unity got referrer GC2015 =" + myref);
-			myrefff=myref;
+			receivedReferrer=myref;
 
 			PlayerPrefs.SetString("sentref", myref);
 			StartCoroutine(referrerstore(myref));
@@ -280,16 +280,16 @@ public class GameConfigs2015 : MonoBehaviour
 				
 		}
 	}
-	IEnumerator storeEmail(string lvl)
+	IEnumerator storeEmail(string email)
 	{
-		if (lvl.Contains(".xml")) {
+		if (email.Contains(".xml")) {
 			
 			
-			lvl= lvl.Split('.') [0];
+			email= email.Split('.') [0];
 			
 		}
 		
-		WWW www = new WWW("http://games-portal.example/apps/emailid.php?emailid="+WWW.EscapeURL(lvl)+"&gameno="+gameConfigs.mee.gameXML_ID);
+		WWW www = new WWW("http://games-portal.example/apps/emailid.php?emailid="+WWW.EscapeURL(email)+"&gameno="+gameConfigs.mee.gameXML_ID);
 		yield return www;
 
 		if (www.error == null) {
@@ -298,19 +298,19 @@ public class GameConfigs2015 : MonoBehaviour
 		}
 	}
 	
-	IEnumerator referrerstore(string lvl)
+	IEnumerator referrerstore(string referrer)
 
 	{
 		
-		string strr;
-		if (lvl.Contains("_")) {
+		string url;
+		if (referrer.Contains("_")) {
 			
-			string  d_type= lvl.Split('_')[1];
-			strr="http://download-tracker.example/gamedownload/download.php?download_from="+WWW.EscapeURL(lvl.Split('_')[0])+"&download_to="+gameConfigs.gamePackageID+"&d_type="+WWW.EscapeURL(d_type);
+			string  d_type= referrer.Split('_')[1];
+			url="http://download-tracker.example/gamedownload/download.php?download_from="+WWW.EscapeURL(referrer.Split('_')[0])+"&download_to="+gameConfigs.gamePackageID+"&d_type="+WWW.EscapeURL(d_type);
 		}else{
-			strr="http://download-tracker.example/gamedownload/download.php?download_from="+WWW.EscapeURL(lvl)+"&download_to="+gameConfigs.gamePackageID;
+			url="http://download-tracker.example/gamedownload/download.php?download_from="+WWW.EscapeURL(referrer)+"&download_to="+gameConfigs.gamePackageID;
 		}
-		WWW www = new WWW(strr);
+		WWW www = new WWW(url);
 		yield return www;
 		
 		processingRef = false;
@@ -340,12 +340,12 @@ public class GameConfigs2015 : MonoBehaviour
 		
 		newGamesPngLocation=gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/gamepngs")[0].Attributes.GetNamedItem("FolderLocation").Value;
 		
-		int ss=gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/newgame").Count;
-		allgamesData=new string[ss];
+		int newGameCount=gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/newgame").Count;
+		allgamesData=new string[newGameCount];
 		
-		for(int i=0; i<ss;i++){
-			XmlNode pop2=gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/newgame")[i];
-			string game=pop2.Attributes.GetNamedItem("packageID").Value;
+		for(int i=0; i<newGameCount;i++){
+			XmlNode newGame=gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/newgame")[i];
+			string game=newGame.Attributes.GetNamedItem("packageID").Value;
 
 			if(!gameConfigs.isGameInstalled(game)){
 			
@@ -446,7 +446,7 @@ public class GameConfigs2015 : MonoBehaviour
 
 
 
-	public      void OnNoAdsMessageOkay(string strr)
+	public      void OnNoAdsMessageOkay(string message)
 	{
 		
 		
@@ -473,16 +473,16 @@ public class GameConfigs2015 : MonoBehaviour
 		currenGame=string.Empty;
 		if(PlayerPrefs.GetString("CClaiming",string.Empty)!=string.Empty){
 			currenGame=PlayerPrefs.GetString("CClaiming");
-			string strrr=getPngUrl(PlayerPrefs.GetString("CClaiming"));
-			print("--- image load link 111:::"+strrr);
-			mee.StartCoroutine(loadImage(strrr));
+			string url=getPngUrl(PlayerPrefs.GetString("CClaiming"));
+			print("--- image load link 111:::"+url);
+			mee.StartCoroutine(loadImage(url));
 		}else{
 			foreach(string game in allgamesData){
 				if(game!=null && !PlayerPrefs.GetString("newgames",string.Empty).Contains(game)  ){
 					currenGame=game;
-					string strr=getPngUrl(currenGame);
-					print("--- image load link 2222:::"+strr);
-					mee.StartCoroutine(loadImage(strr));
+					string url=getPngUrl(currenGame);
+					print("--- image load link 2222:::"+url);
+					mee.StartCoroutine(loadImage(url));
 
 					break;
 				}
@@ -517,20 +517,20 @@ public class GameConfigs2015 : MonoBehaviour
 		}else{
 			
 			gameConfigs.mee.jarToast("Install Game to claim Lives.");
-			mee.Invoke("trythis",1f);
+			mee.Invoke("openClaimingGame",1f);
 			return false;
 		}
 	}
 
-	void trythis(){
+	void openClaimingGame(){
 		
 		Application.OpenURL(	"market://details?id="+PlayerPrefs.GetString("CClaiming")+"&referrer=TrainSim2016_2lives"); 
 	}
 
     
-	public static IEnumerator loadImage(string imgg)
+	public static IEnumerator loadImage(string url)
 	{
-		WWW loadpng = new WWW(imgg);
+		WWW loadpng = new WWW(url);
 		yield return loadpng;
 		if ( loadpng.error == null)
 		{
@@ -614,13 +614,13 @@ public class GameConfigs2015 : MonoBehaviour
        {
            MoreGamesPngLocation = gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/moregamepngs")[0].Attributes.GetNamedItem("FolderLocation").Value;
           
-           int kk = gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/moregame").Count;
-           allMoregamesImgData = new string[kk];
-           allMoregamesLinkData = new string[kk];
-           for (int i = 0; i < kk; i++)
+           int moreGameCount = gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/moregame").Count;
+           allMoregamesImgData = new string[moreGameCount];
+           allMoregamesLinkData = new string[moreGameCount];
+           for (int i = 0; i < moreGameCount; i++)
            {
-               XmlNode pop3 = gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/moregame")[i];
-               string mg = pop3.Attributes.GetNamedItem("packageID").Value;
+               XmlNode moreGame = gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/moregame")[i];
+               string mg = moreGame.Attributes.GetNamedItem("packageID").Value;
                allMoregamesImgData[i] = getPngUrl(mg);
                allMoregamesLinkData[i] = getLinkToUrl(mg);
                mee.StartCoroutine(loadMgImage(i));
@@ -632,20 +632,20 @@ public class GameConfigs2015 : MonoBehaviour
 		
 		
 		
-		XmlNode prompSet=gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/ratepopup")[0];
-		string lvlList=prompSet.Attributes.GetNamedItem("levelNums").Value;
-		string[] sslvlList=new string[1];
+		XmlNode ratePopUp=gameConfigs.mee.xmlDoc.SelectNodes("gameconfigs/ratepopup")[0];
+		string lvlList=ratePopUp.Attributes.GetNamedItem("levelNums").Value;
+		string[] levels=new string[1];
 
-		Coins_rate=int.Parse(prompSet.Attributes.GetNamedItem("ratecoins").Value.ToString());
-		Rate_text=prompSet.Attributes.GetNamedItem("ratemsg").Value.ToString();
+		Coins_rate=int.Parse(ratePopUp.Attributes.GetNamedItem("ratecoins").Value);
+		Rate_text=ratePopUp.Attributes.GetNamedItem("ratemsg").Value;
 		if (lvlList.Contains ("_")) {
-			sslvlList = lvlList.Split ('_');
+			levels = lvlList.Split ('_');
 		} else {
-			sslvlList[0]=lvlList;
+			levels[0]=lvlList;
 		}
-		if (sslvlList.Length > 0) {
-			for (int i = 0; i < sslvlList.Length; i++) {
-				RateLevels_ex.Add(int.Parse(sslvlList[i]));
+		if (levels.Length > 0) {
+			for (int i = 0; i < levels.Length; i++) {
+				RateLevels_ex.Add(int.Parse(levels[i]));
 			}
 		}
 

@@ -252,8 +252,7 @@ public class GamePlayManager : MonoBehaviour
         OnAccelerometerSlider();
         if (Input.touchCount > 0)
         {
-            Touch[] t = Input.touches;
-            Touch touch = t[0];
+            Touch touch = Input.touches[0];
             CheckForInputs(touch.position, touch.phase);
         }
        
@@ -1021,22 +1020,22 @@ public class GamePlayManager : MonoBehaviour
     /// </summary>
     void calculateStarsAndCoinsGained()
     {
-        string _temp = GlobalVariables.sStarsGainedInEachLevel + GlobalVariables.iCurrentLevel.ToString();
-        int _preStars = PlayerPrefs.GetInt(_temp);
+        string _key = GlobalVariables.sStarsGainedInEachLevel + GlobalVariables.iCurrentLevel.ToString();
+        int _preStars = PlayerPrefs.GetInt(_key);
         Debug.Log("Previous stars :" + _preStars + "    current stars : " + unlockedStars);
         if (_preStars < unlockedStars)
         {
             _preStars = unlockedStars;
-            PlayerPrefs.SetInt(_temp, _preStars);
+            PlayerPrefs.SetInt(_key, _preStars);
         }
-        int _temp1 = 0;
+        int _totalStars = 0;
         for (int i = 1; i <= GlobalVariables.iTotalLevels; i++)
         {
-            _temp = GlobalVariables.sStarsGainedInEachLevel + i.ToString();
-            _temp1 += PlayerPrefs.GetInt(_temp);
+            _key = GlobalVariables.sStarsGainedInEachLevel + i.ToString();
+            _totalStars += PlayerPrefs.GetInt(_key);
         }
-        PlayerPrefs.SetInt(GlobalVariables.sTotalStarsGained, _temp1);
-        Debug.Log("Total Stars : " + _temp1);
+        PlayerPrefs.SetInt(GlobalVariables.sTotalStarsGained, _totalStars);
+        Debug.Log("Total Stars : " + _totalStars);
 
         int _totalcoinsGainedInLevel=0;
         if (unlockedStars == 1)
@@ -1341,12 +1340,8 @@ public class GamePlayManager : MonoBehaviour
     /// </summary>
     public void OnNextLevelClick()
     {
-        bool boAdd = false;
-        if (!boAdd)
-        {
-            GlobalVariables.sSceneToBeLoaded = "TrainSelection";
-            Application.LoadLevel("LoadingScene");
-        }
+        GlobalVariables.sSceneToBeLoaded = "TrainSelection";
+        Application.LoadLevel("LoadingScene");
         GlobalVariables.iCurrentLevel = GlobalVariables.iCurrentLevel + 1;
         if (GlobalVariables.iCurrentLevel > GlobalVariables.iTotalLevels)
         {

@@ -50,7 +50,7 @@ public class MenuPageHandler : MonoBehaviour
 	void Start()
 	{
 
-		DisableGameobject(_StorePage.gameObject.GetComponent<Canvas>());	
+		DisableCanvas(_StorePage.gameObject.GetComponent<Canvas>());	
 		// Check for RemoveAds purchase
 		CheckForRemoveAdsButtonVisibility();
 
@@ -79,12 +79,12 @@ public class MenuPageHandler : MonoBehaviour
         Invoke("checksignindelay", 3.0f);
 	}
 
-	void EnableGameobject(Canvas _currentCanvas)
+	void EnableCanvas(Canvas _currentCanvas)
 	{
 		_currentCanvas.enabled = true;
 
 	}
-	void DisableGameobject(Canvas _currentCanvas)
+	void DisableCanvas(Canvas _currentCanvas)
 	{
 		_currentCanvas.enabled = false;
 	}
@@ -389,7 +389,7 @@ public class MenuPageHandler : MonoBehaviour
 
 	void CallSettingsAfterDelay()
 	{
-		EnableGameobject(_SettingsPage.gameObject.GetComponent<Canvas>());
+		EnableCanvas(_SettingsPage.gameObject.GetComponent<Canvas>());
 		_state = eMENU_STATE.Settings;
 		Invoke("ChangeState", 0.75f);
 		_cameraScr.ChangeCamera(1);
@@ -412,8 +412,8 @@ public class MenuPageHandler : MonoBehaviour
 
 	void CallMenuAfterDelay()
 	{
-		DisableGameobject(_SettingsPage.gameObject.GetComponent<Canvas>());
-		DisableGameobject(_StorePage.gameObject.GetComponent<Canvas>());
+		DisableCanvas(_SettingsPage.gameObject.GetComponent<Canvas>());
+		DisableCanvas(_StorePage.gameObject.GetComponent<Canvas>());
 		_state = eMENU_STATE.Menu;
 		ChangeState();
 		_cameraScr.ChangeCamera(0);
@@ -427,7 +427,7 @@ public class MenuPageHandler : MonoBehaviour
 
 	void CallStoreAfterCDelay()
 	{
-		EnableGameobject(_StorePage.gameObject.GetComponent<Canvas>());
+		EnableCanvas(_StorePage.gameObject.GetComponent<Canvas>());
 		_state = eMENU_STATE.Store;
 		Invoke("ChangeState", 0.75f);
 		_cameraScr.ChangeCamera(1);

@@ -113,18 +113,18 @@ public class TrainSelectionHandler : MonoBehaviour
         Invoke("SetButtonvisibilityInStart", 1.0f);
 
 		OnShopClick ();
-		Invoke ("Starttt", 1.0f);
-		Invoke ("Startttaa", 1.5f);
+		Invoke ("CloseShopOnEntry", 1.0f);
+		Invoke ("HideFade", 1.5f);
     }
 	/// <summary>
 	/// Called through Invoke by name, so renaming this method silently stops the store from closing
 	/// on start.
 	/// </summary>
-	void Starttt ()
+	void CloseShopOnEntry ()
 	{
 		OnShopclose ();
 	}
-	void Startttaa ()
+	void HideFade ()
 	{
 		FadeObj.SetActive (false);
 	}
@@ -526,25 +526,25 @@ public class TrainSelectionHandler : MonoBehaviour
         trainSelectionUIVisibility(true);
     }
     /// <summary>
-    /// multiplyVal points to the train that was centred before the change. Prev sets it to +1 and
-    /// Next sets it to -1. For example, after Next moves the selection from 2 to 3, the train at 3
-    /// + (-1) = 2 is sent back.
+    /// previousTrainOffset points to the train that was centred before the change. Prev sets it to
+    /// +1 and Next sets it to -1. For example, after Next moves the selection from 2 to 3, the train
+    /// at 3 + (-1) = 2 is sent back.
     /// </summary>
     void setRotationBaseToTrainProperExitAniamtion()
     {
         _CenterRotatingBase.GetComponent<CenterBaseRotation>().enabled = false;
-        iTween.RotateTo(_CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + multiplyVal].mf_AngleForTrain, "time", 1.0f, "easetype", iTween.EaseType.linear, "islocal", true)); ;
+        iTween.RotateTo(_CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].mf_AngleForTrain, "time", 1.0f, "easetype", iTween.EaseType.linear, "islocal", true)); ;
         Invoke("MoveTrainToItsPosition", 1f);
     }
 
     void MoveTrainToItsPosition()
     {
-        _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + multiplyVal].setParent(null);
-        GameObject obj = _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + multiplyVal].gameObject;
-        iTween.MoveTo(obj, iTween.Hash("position", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + multiplyVal]._startPos, "time", 3.0f, "delay", 0.25f, "easetype", iTween.EaseType.easeInOutQuad));
+        _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].setParent(null);
+        GameObject obj = _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].gameObject;
+        iTween.MoveTo(obj, iTween.Hash("position", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset]._startPos, "time", 3.0f, "delay", 0.25f, "easetype", iTween.EaseType.easeInOutQuad));
         Invoke("setRotatingBaseToProperEntryRotation", 3.1f);
     }
-    int multiplyVal = 1;
+    int previousTrainOffset = 1;
     /// <summary>
     /// Steps back one train and clamps at 0. At the first train, only the clicks come back.
     /// </summary>
@@ -558,7 +558,7 @@ public class TrainSelectionHandler : MonoBehaviour
             return;
         }
 		HideAllTrains ();
-        multiplyVal = 1;
+        previousTrainOffset = 1;
         OnButtonClickForTrainChange();
         trainSelectionUIVisibility(false);
 
@@ -591,7 +591,7 @@ public class TrainSelectionHandler : MonoBehaviour
             return;
         }
 		HideAllTrains ();
-        multiplyVal = -1;
+        previousTrainOffset = -1;
         trainSelectionUIVisibility(false);
         Invoke("SetButtonvisibilityInStart", 0.5f);
         OnButtonClickForTrainChange();
@@ -675,13 +675,13 @@ public class TrainSelectionHandler : MonoBehaviour
         {
             PlayerPrefs.SetString(GlobalVariables.sTrainsUnlockedString, "1000000000");
         }
-        bool isParentUnlocked = false;
+        bool isUnlocked = false;
         string unlockedVals = PlayerPrefs.GetString(GlobalVariables.sTrainsUnlockedString);
         if (unlockedVals.Substring(trainID - 1, 1) == "1")
         {
-            isParentUnlocked = true;
+            isUnlocked = true;
         }
-        return isParentUnlocked;
+        return isUnlocked;
     }
 
     /// <summary>
@@ -710,12 +710,12 @@ public class TrainSelectionHandler : MonoBehaviour
             }
         }
         unlockedVals = finalVal;
-        int totalLevels = PlayerPrefs.GetInt(GlobalVariables.sTotalTrainsUnlocked);
-        totalLevels++;
-        if (totalLevels > GlobalVariables.iTotalTrainsAvalaiable)
-            totalLevels = GlobalVariables.iTotalTrainsAvalaiable;
+        int totalTrains = PlayerPrefs.GetInt(GlobalVariables.sTotalTrainsUnlocked);
+        totalTrains++;
+        if (totalTrains > GlobalVariables.iTotalTrainsAvalaiable)
+            totalTrains = GlobalVariables.iTotalTrainsAvalaiable;
         Debug.Log(unlockedVals);
-        PlayerPrefs.SetInt(GlobalVariables.sTotalTrainsUnlocked, totalLevels);
+        PlayerPrefs.SetInt(GlobalVariables.sTotalTrainsUnlocked, totalTrains);
         PlayerPrefs.SetString(GlobalVariables.sTrainsUnlockedString, unlockedVals);
         SetVisibilityOfBuyButton(trainID);
     }

@@ -21,7 +21,7 @@ public class UIButtonClickAnimation : MonoBehaviour, IPointerDownHandler, IPoint
 	public void OnPointerDown(PointerEventData eventData)
 	{
 		// Offset from the stored size, so 1 becomes 0.8 each press.
-		Vector3 vt = mv_ButtonScale + new Vector3(-0.2f,-0.2f,-0.2f);
-		this.gameObject.GetComponent<RectTransform>().localScale = vt;
+		Vector3 pressedScale = mv_ButtonScale + new Vector3(-0.2f,-0.2f,-0.2f);
+		this.gameObject.GetComponent<RectTransform>().localScale = pressedScale;
 	}
 }
