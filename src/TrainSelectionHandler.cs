@@ -533,7 +533,7 @@ public class TrainSelectionHandler : MonoBehaviour
     void setRotationBaseToTrainProperExitAniamtion()
     {
         _CenterRotatingBase.GetComponent<CenterBaseRotation>().enabled = false;
-        iTween.RotateTo(_CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].mf_AngleForTrain, "time", 1.0f, "easetype", iTween.EaseType.linear, "islocal", true)); ;
+        iTween.RotateTo(_CenterRotatingBase.gameObject, iTween.Hash("y", _selectionTrainScrs[GlobalVariables.i_CurrentTrainSelected + previousTrainOffset].mf_AngleForTrain, "time", 1.0f, "easetype", iTween.EaseType.linear, "islocal", true));
         Invoke("MoveTrainToItsPosition", 1f);
     }
 
